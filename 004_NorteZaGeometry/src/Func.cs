@@ -17,6 +17,10 @@ namespace NorteZa.Geometry
         /// </summary>
         [DllImport("KMGisLib", EntryPoint = "GetArea")]
         public static extern bool GetArea(POINTD[] pts, int nCount,  ref   double   area);
+        [DllImport("KMGisLib", EntryPoint = "KWGIntersection")]
+        public static extern bool KWGIntersection(POINTD p11, POINTD p12, POINTD p21, POINTD p22, ref POINTD p);
+        [DllImport("KMGisLib", EntryPoint = "KWG_MATH_AREA_POLYGON")]
+        public static extern bool KWG_MATH_AREA_POLYGON(int nCount, POINTD[] pts, ref double area);
 
     }
 }

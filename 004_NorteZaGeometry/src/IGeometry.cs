@@ -80,6 +80,12 @@ namespace NorteZa.Geometry
         int PointCount { get; }
 
     }
+    [ComVisible(true)]
+    [InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    [Guid("7B2E4F1A-3C8D-4E5F-9A6B-1D2C3E4F5A6B")]
+    public interface IPolyline : IPointCollection, IGeometry, IGeometryCollection
+    {
+    }
     /// <summary>
     /// Combines a vertex list and a part list; Area reads only the parts.
     /// </summary>
