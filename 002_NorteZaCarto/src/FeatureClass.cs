@@ -186,7 +186,7 @@ namespace NorteZa.Carto
         {
             get
             {
-                return this._Class;
+                return (IFeatureClass)this._Class;
             }
         }
 
@@ -308,6 +308,7 @@ namespace NorteZa.Carto
                 }
             }
             #region 更新几何要素
+            {
             IGeometryCollection geoCol = (IGeometryCollection)this._Shape;//几何要素集合(用作转换)
             int[] parts1 = null;//存储每个部分下索引点
             //1.处理部分信息
@@ -349,6 +350,7 @@ namespace NorteZa.Carto
             {
                 VC.AddGeometry(nLayerType, geoCol.GeometryCount, parts1, nPart, xs, ys);
                 VC.AddNewRecordIntoLayer();
+            }
             }
             #endregion
         }

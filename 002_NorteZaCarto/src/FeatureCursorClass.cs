@@ -52,7 +52,7 @@ namespace NorteZa.Carto
                 switch (SpatialFilter.Geometry.Type)
                 {
                     //空
-                    case GeometryType.Multipoint:
+                    case GeometryType.MultiPoint:
                     case GeometryType.Polyline:
                         break;
                     //点
@@ -62,7 +62,7 @@ namespace NorteZa.Carto
                             POINTD p = new POINTD();
                             p.X = TART.X;
                             p.Y = TART.Y;
-                            if (SpatialFilter.QType == SpatialQueryType.Neighbour)
+                            if (SpatialFilter.QType == QueryType.Pixel)
                             {
                                 // Convert.ToInt32 rounds the buffer to the nearest integer, with
                                 // halves going to even: 2.5 becomes 2 and 3.5 becomes 4.

@@ -119,9 +119,9 @@ namespace NorteZa.Carto
             if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
             {
                     // Black is the default, returned when the style is not active.
-                    System.Drawing.Color result = System.Drawing.Color.Black;
+                    int result = System.Drawing.Color.Black.ToArgb();
                     VC.GetFeatureStyleLineStyleSymbolColor(nSymbol, ref result);
-                    return result;                
+                    return System.Drawing.Color.FromArgb(result);                
             }
             return System.Drawing.Color.Black;
         }
@@ -131,7 +131,7 @@ namespace NorteZa.Carto
             if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
             {                    
                 // Does nothing when the style cannot be activated.
-                VC.SetFeatureStyleLineStyleSymbolColor(nSymbol, color);                
+                VC.SetFeatureStyleLineStyleSymbolColor(nSymbol, color.ToArgb());                
             }
         }
     }

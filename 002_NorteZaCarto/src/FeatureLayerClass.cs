@@ -290,14 +290,14 @@ namespace NorteZa.Carto
 
         void IFeatureLayer.SetFeatureStyleLineStyleSymbolColor(int nSymbol, System.Drawing.Color color)
         {
-            VC.SetFeatureStyleLineStyleSymbolColor(nSymbol, color);
+            VC.SetFeatureStyleLineStyleSymbolColor(nSymbol, color.ToArgb());
         }
 
         System.Drawing.Color IFeatureLayer.GetFeatureStyleLineStyleSymbolColor(int nSymbol)
         {
-            Color color = new Color();
+            int color = 0;
             VC.GetFeatureStyleLineStyleSymbolColor(nSymbol, ref color);
-            return color;
+            return Color.FromArgb(color);
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using NorteZa.Base;
 using NorteZa.CoordinateSystem;
 using NorteZa.Geometry;
 

@@ -3,7 +3,6 @@ using System.IO;
 
 using NorteZa.Geometry;
 using NorteZa.CoordinateSystem;
-using NorteZa.Base;
 using NorteZa.Style;
 
 namespace NorteZa.Carto

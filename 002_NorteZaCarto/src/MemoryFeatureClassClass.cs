@@ -68,16 +68,16 @@ namespace NorteZa.Carto
 			
 			switch (_GeometryType)
 			{
-				case GeometryType.GeometryLine:
+				case GeometryType.MultiPoint:
 					VCGeoType=8;
 					break;
-				case GeometryType.GeometryPoint:
+				case GeometryType.Point:
 					VCGeoType=1;
 					break;
-				case GeometryType.GeometryPolygon:
+				case GeometryType.Polygon:
 					VCGeoType = 5;
 					break;
-				case GeometryType.GeometryEllipse:
+				case GeometryType.Polyline:
 					VCGeoType = 3;
 					break;
 			}

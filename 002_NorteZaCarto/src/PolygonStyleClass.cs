@@ -53,9 +53,9 @@ namespace NorteZa.Carto
             {
                 if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
                 {
-                    Color color = Color.Black;
+                    int color = Color.Black.ToArgb();
                     VC.GetFeatureStyleLineColor(ref color);
-                    return color;
+                    return Color.FromArgb(color);
                 }
                 return Color.Black;
             }
@@ -63,7 +63,7 @@ namespace NorteZa.Carto
             {
                 if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
                 {
-                    VC.SetFeatureStyleLineColor(value);
+                    VC.SetFeatureStyleLineColor(value.ToArgb());
                 }
             }
         }
@@ -74,9 +74,9 @@ namespace NorteZa.Carto
             {
                 if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
                 {
-                    Color color = Color.Black;
+                    int color = Color.Black.ToArgb();
                     VC.GetFeatureStyleFillColor(ref color);
-                    return color;
+                    return Color.FromArgb(color);
                 }
                 return Color.Black;
             }
@@ -84,7 +84,7 @@ namespace NorteZa.Carto
             {
                 if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
                 {
-                    VC.SetFeatureStyleFillColor(value);
+                    VC.SetFeatureStyleFillColor(value.ToArgb());
                 }
             }
         }
@@ -94,7 +94,7 @@ namespace NorteZa.Carto
 
         StyleType IStyle.Type
         {
-            get { return StyleType.PolygonStyle; }
+            get { return StyleType.Polygon; }
 
         }
         #endregion

@@ -64,6 +64,10 @@ namespace NorteZa.Carto
 
         [DllImport("KMGisLib")]
         public static extern bool GetMapType(ref int type);
+        [DllImport("KMGisLib", CharSet = CharSet.Ansi)]
+        public static extern bool FromKmd(StringBuilder file);
+        [DllImport("KMGisLib", CharSet = CharSet.Ansi)]
+        public static extern bool SaveKmd(StringBuilder file);
         //------------------------------图层加载/卸载/选择------------------------
         [DllImport("KMGisLib", CharSet = CharSet.Ansi)]
         public static extern bool AddFeatureLayer(StringBuilder shpname, StringBuilder caption, ref int lyrindex);
@@ -116,13 +120,13 @@ namespace NorteZa.Carto
         [DllImport("KMGisLib")]
         public static extern bool GetFeatureStyleLineWidth(ref int width);
         [DllImport("KMGisLib")]
-        public static extern bool SetFeatureStyleLineColor(Color color);
+        public static extern bool SetFeatureStyleLineColor(int color);
         [DllImport("KMGisLib")]
-        public static extern bool GetFeatureStyleLineColor(ref Color color);
+        public static extern bool GetFeatureStyleLineColor(ref int color);
         [DllImport("KMGisLib")]
-        public static extern bool SetFeatureStyleFillColor(Color color);
+        public static extern bool SetFeatureStyleFillColor(int color);
         [DllImport("KMGisLib")]
-        public static extern bool GetFeatureStyleFillColor(ref Color color);
+        public static extern bool GetFeatureStyleFillColor(ref int color);
         [DllImport("KMGisLib")]
         public static extern bool SetFeatureStylePointSystemStyle(int type);
         //-------------------------------地理显示---------------------------------
@@ -299,9 +303,9 @@ namespace NorteZa.Carto
         [DllImport("KMGisLib")]
         public static extern bool GetFeatureStyleLineStyleSymbolWidth(int nSymbol, ref int width);
         [DllImport("KMGisLib")]
-        public static extern bool SetFeatureStyleLineStyleSymbolColor(int nSymbol, Color color);
+        public static extern bool SetFeatureStyleLineStyleSymbolColor(int nSymbol, int color);
         [DllImport("KMGisLib")]
-        public static extern bool GetFeatureStyleLineStyleSymbolColor(int nSymbol, ref Color color);
+        public static extern bool GetFeatureStyleLineStyleSymbolColor(int nSymbol, ref int color);
         //--------------------------------影像图层--------------------------------------------
         [DllImport("KMGisLib", CharSet = CharSet.Ansi)]
         public static extern bool AddRasterLayer(StringBuilder name, StringBuilder caption, StringBuilder tifname, double minscale, double maxscale, ref int lyrindex);

@@ -110,13 +110,13 @@ namespace NorteZa.Carto
                                 case 21: fclass._GeometryType = GeometryType.Point; break;
                                 case 8:
                                 case 18:
-                                case 28: fclass._GeometryType = GeometryType.Polyline; break;
+                                case 28: fclass._GeometryType = GeometryType.MultiPoint; break;
                                 case 3:
                                 case 13:
-                                case 23: fclass._GeometryType = GeometryType.Polygon; break;
+                                case 23: fclass._GeometryType = GeometryType.Polyline; break;
                                 case 5:
                                 case 15:
-                                case 25: fclass._GeometryType = GeometryType.Image; break;
+                                case 25: fclass._GeometryType = GeometryType.Polygon; break;
                             }
 
                             // Returns true once the layer is added and selected, whatever the type
