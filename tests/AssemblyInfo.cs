@@ -1,0 +1,4 @@
+using Xunit;
+
+// The engine behind NorteZa.Carto keeps one process-wide state (selected map and layer).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
