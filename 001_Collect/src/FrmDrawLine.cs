@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using NorteZa.MapControls.Tools;
 using NorteZa.MapControls;
-using System.Data.OleDb;
 using NorteZa.Carto;
 using NorteZa.Geometry;
 using Collect.Cls;

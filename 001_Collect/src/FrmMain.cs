@@ -8,7 +8,6 @@ namespace Collect
 	using NorteZa.MapControls.Tools;
 	using NorteZa.Carto;
 	using NorteZa.Geometry;
-	using NorteZa.Style;
 	using System.Data;
     using System.Reflection;
     using System.Runtime.InteropServices;
@@ -26,10 +25,13 @@ namespace Collect
             InitializeComponent();
             // Keeps everything before the last backslash of the assembly location. The map
             // document is loaded from the Map folder below that path.
-            string path1 = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase;
+            string path1 = System.Reflection.Assembly.GetExecutingAssembly().Location.Replace('/', '\\');
             path1 = path1.Substring(0, path1.LastIndexOf("\\"));
             this._AppPath = path1;
         }
+
+        [STAThread]
+        static void Main() { Application.Run(new FrmMain()); }
 
         #region 变量据定义区
         bool _docOpen = false;           //是否已经打开文档
@@ -309,6 +311,10 @@ namespace Collect
         //测距
         private void menuMeaure_Click(object sender, System.EventArgs e)
         {
+            if (!IsMap()) return;
+            NorteZa.MapControls.Tools.ITool ctxt = new ToolDistance();
+            ctxt.OnCreate(mapControl);
+            mapControl.CurTool = ctxt;
         }
 
         //查询

@@ -222,7 +222,7 @@ namespace NorteZa.MapControls
 
 			switch (lyr.Type)
 			{
-				case LayerType.Feature:
+				case LayerType.FeatureLayer:
 					IFeatureLayer FeaLayer = (IFeatureLayer)lyr;
 					break;
 			}

@@ -276,7 +276,7 @@ namespace NorteZa.MapControls
 
         private void InFlashBmp(Graphics g, Color color, IGeometry geo)
         {
-            if (geo.Type == GeometryType.GeoTypeMultipoint || geo.Type == GeometryType.GeoTypeMultipolygon || geo.Type == GeometryType.GeoTypeMultiline)
+            if (geo.Type == GeometryType.MultiPoint || geo.Type == GeometryType.Polygon || geo.Type == GeometryType.Polyline)
             {
                 IGeometryCollection mulGeo = (IGeometryCollection)geo;
                 for (int i = 0; i < mulGeo.GeometryCount; ++i)
@@ -293,16 +293,16 @@ namespace NorteZa.MapControls
             Point[] pts = this.GetFlashPoint(geo);
             switch (geo.Type)
             {
-                case GeometryType.GeoTypeEnvelope:
+                case GeometryType.Envelope:
                     g.FillRectangle(new SolidBrush(color), pts[0].X, pts[0].Y, pts[1].X - pts[0].X, pts[1].Y - pts[0].Y);
                     break;
-                case GeometryType.GeoTypePoint:
+                case GeometryType.Point:
                     g.FillRectangle(new SolidBrush(color), pts[0].X - 4, pts[0].Y - 4, 9, 9);
                     break;
-                case GeometryType.GeoTypeMultipolygon:
+                case GeometryType.Polygon:
                     g.FillPolygon(new SolidBrush(color), pts);
                     break;
-                case GeometryType.GeoTypeMultiline:
+                case GeometryType.Polyline:
                     g.DrawLines(new Pen(color, 2), pts);
                     break;
                 default:
@@ -314,13 +314,13 @@ namespace NorteZa.MapControls
         {
             Point[] pts;
             IPointCollection ptscol = null;
-            if (geo.Type == GeometryType.GeoTypePoint)
+            if (geo.Type == GeometryType.Point)
             {
                 pts = new Point[1];
                 IPoint pt = (IPoint)geo;
                 pts[0] = this.MapToScreen(pt.X, pt.Y);
             }
-            else if (geo.Type == GeometryType.GeoTypeEnvelope)
+            else if (geo.Type == GeometryType.Envelope)
             {
                 pts = new Point[2];
                 IEnvelope env = (IEnvelope)geo;

@@ -128,19 +128,34 @@ namespace NorteZa.MapControls {
         /// 根据单点符号设置控件的初始值
         /// </summary>
         /// <param name="Style"></param>
-        private void SetStyle(IPointStyle Style) { }
+        private void SetStyle(IPointStyle Style) {
+            // A point style has no colour or width to show; it is only kept.
+            ps = Style;
+        }
 
         /// <summary>
         /// 根据面符号设置控件的初始值
         /// </summary>
         /// <param name="Style"></param>
-        private void SetStyle(IPolygonStyle Style) { }
+        private void SetStyle(IPolygonStyle Style) {
+            pns = Style;
+            SetMainColor(Style.FillColor);
+            SetLineColor(Style.OutLineColor);
+            cmbLineWidth.Text = Style.OutLineWidth.ToString();
+        }
 
         /// <summary>
         /// 根据线符号设置控件的初始值
         /// </summary>
         /// <param name="Style"></param>
-        private void SetStyle(IPolylineStyle Style) { }
+        private void SetStyle(IPolylineStyle Style) {
+            pls = Style;
+            // The first line symbol gives the colour and width shown.
+            if (Style.LineSymbolCount > 0) {
+                SetLineColor(Style.GetLineSymbolColor(0));
+                cmbLineWidth.Text = Style.GetLineSymbolWidth(0).ToString();
+            }
+        }
 
         #region 统一使用的函数
 

@@ -6,13 +6,11 @@ using NorteZa.MapControls;
 using NorteZa.Geometry;
 using NorteZa.Carto;
 using System.Windows.Forms;
-using NorteZa.Style.Symbol;
 using System.IO;
 using System.Data;
 using System.Reflection;
 using NorteZa.Carto.Render;
 using System.Drawing;
-using NorteZa.Style.Simple;
 
 namespace Collect.Cls
 {
@@ -124,7 +122,7 @@ namespace Collect.Cls
         /// <returns></returns>
         public static string GetAppth()
         {
-            string appth = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase;
+            string appth = System.Reflection.Assembly.GetExecutingAssembly().Location.Replace('/', '\\');
             // Drops everything after the last backslash, so "\Program Files\Collect\Collect.exe"
             // becomes "\Program Files\Collect" with no trailing separator. A string with no
             // backslash makes Substring throw.
@@ -315,19 +313,19 @@ namespace Collect.Cls
             MemoryFeatureClassField memoryFeatureField;
             memoryFeatureField = new MemoryFeatureClassField();
             memoryFeatureField.FieldName = "No";
-            memoryFeatureField.FieldType = MemoryFeatureClassFieldType.fldTypeInteger;
+            memoryFeatureField.FieldType = MemoryFeatureClassFieldType.Int;
             memoryFeatureField.FieldLength = 4;
             memoryFeatureField.FieldDecimals = 0;
             lstmemoryFeatureField.Add(memoryFeatureField);
             memoryFeatureField = new MemoryFeatureClassField();
             memoryFeatureField.FieldName = "Name";
-            memoryFeatureField.FieldType = MemoryFeatureClassFieldType.fldTypeInteger;
+            memoryFeatureField.FieldType = MemoryFeatureClassFieldType.Int;
             memoryFeatureField.FieldLength = 4;
             memoryFeatureField.FieldDecimals = 0;
             lstmemoryFeatureField.Add(memoryFeatureField);
             memoryFeatureField = new MemoryFeatureClassField();
             memoryFeatureField.FieldName = "Tel";
-            memoryFeatureField.FieldType = MemoryFeatureClassFieldType.fldTypeString;
+            memoryFeatureField.FieldType = MemoryFeatureClassFieldType.String;
             memoryFeatureField.FieldLength = 50;
             memoryFeatureField.FieldDecimals = 0;
             lstmemoryFeatureField.Add(memoryFeatureField);
@@ -336,7 +334,7 @@ namespace Collect.Cls
             iFeatureclass = new MemoryFeatureClassClass(
                 layername,        //内存图层的名称
                 10,  //内存图层的SRID
-                NorteZa.Geometry.GeometryType.GeometryPoint, //内存图层的类型
+                NorteZa.Geometry.GeometryType.Point, //内存图层的类型
                 lstmemoryFeatureField      //内存图层字段的列表
                 );
             iLay = new FeatureLayerClass(iFeatureclass);
@@ -367,20 +365,20 @@ namespace Collect.Cls
             MemoryFeatureClassField memoryFeatureField;
             memoryFeatureField = new MemoryFeatureClassField();
             memoryFeatureField.FieldName = "id";
-            memoryFeatureField.FieldType = MemoryFeatureClassFieldType.fldTypeInteger;
+            memoryFeatureField.FieldType = MemoryFeatureClassFieldType.Int;
             memoryFeatureField.FieldLength = 4;
             memoryFeatureField.FieldDecimals = 0;
             lstmemoryFeatureField.Add(memoryFeatureField);
             memoryFeatureField = new MemoryFeatureClassField();
             memoryFeatureField.FieldName = "name";
-            memoryFeatureField.FieldType = MemoryFeatureClassFieldType.fldTypeString;
+            memoryFeatureField.FieldType = MemoryFeatureClassFieldType.String;
             memoryFeatureField.FieldLength = 50;
             memoryFeatureField.FieldDecimals = 0;
             lstmemoryFeatureField.Add(memoryFeatureField);
             iFeatureclass = new MemoryFeatureClassClass(
                 layername,        //内存图层的名称
                 10,  //内存图层的SRID
-                NorteZa.Geometry.GeometryType.GeometryPolyline, //内存图层的类型
+                NorteZa.Geometry.GeometryType.Polyline, //内存图层的类型
                 lstmemoryFeatureField      //内存图层字段的列表
                 );
             iLay = new FeatureLayerClass(iFeatureclass);

@@ -68,7 +68,7 @@ namespace Collect.Cls
         {
             ISpatialFilter pSpatialFilter = new SpatialFilterClass();
             pSpatialFilter.Buffer = 10;
-            pSpatialFilter.QType = QueryType.QTCONTAINS;
+            pSpatialFilter.QType = QueryType.Pixel;
             // Features within a buffer of 10 around the tapped map point are searched.
             pSpatialFilter.Geometry = Map.PointToMapPoint(e.X, e.Y);
             IFeatureClass pFeatureClass;

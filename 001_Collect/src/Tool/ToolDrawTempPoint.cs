@@ -2,7 +2,6 @@ using NorteZa.MapControls.Tools;
 using System.Windows.Forms;
 using NorteZa.Geometry;
 using NorteZa.MapControls;
-using NorteZa.Style.Display;
 using System.Drawing;
 
 

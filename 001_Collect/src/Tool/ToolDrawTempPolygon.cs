@@ -6,8 +6,6 @@ using NorteZa.MapControls.Tools;
 
 using NorteZa.Carto;
 using NorteZa.Geometry;
-using NorteZa.Style;
-using System.Data.OleDb;
 using Collect;
 using Collect.Tool;
 

@@ -33,7 +33,7 @@ namespace NorteZa.Driver.Shape
         {
             // The geometry type is left Unspecified, since only the folder and file name are known
             // at this point.
-            NorteZa.Carto.IFeatureClass fs = new ShapeFeatureClassClass(_Path, Name, Geometry.GeometryType.Unspecified);
+            NorteZa.Carto.IFeatureClass fs = new ShapeFeatureClassClass(_Path, Name, Geometry.GeometryType.NotGeometry);
             return fs;
         }
         #endregion

@@ -11,7 +11,7 @@ namespace NorteZa.Driver.Shape
         public ShapeFeatureClassClass(string DataSource, string Name, GeometryType GeometryType)
         {
             _DataSource = DataSource;
-            _Type = ClassType.Filesystem;
+            _Type = ClassType.FeatureClass;
             // Ensures a trailing backslash; an empty DataSource throws here.
             if (_DataSource.Substring(_DataSource.Length - 1, 1) != "\\")
             {

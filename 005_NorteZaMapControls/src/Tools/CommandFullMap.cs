@@ -7,7 +7,7 @@ namespace NorteZa.MapControls.Tools
 	/// <summary>
 	/// Summary description for CommandFullMap.
 	/// </summary>
-	public class CommandFullMap : NorteZa.MapControls.CommandClass
+	public class CommandFullMap : CommandClass
 	{
 		protected internal override void OnClick()
 		{
