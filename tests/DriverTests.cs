@@ -6,12 +6,15 @@ using NorteZa.Carto;
 using NorteZa.Driver;
 using NorteZa.Driver.Shape;
 using NorteZa.Geometry;
+using NorteZa.MapControls;
 using Xunit;
 
 namespace Collect.Tests
 {
     public class DriverTests
     {
+        static readonly string[] ShenYangLayers = { "ShenYangPolygonLayer", "ShenYangPolylineLayer", "ShenYangPointLayer", "StationS" };
+
         // A fresh copy of the shipped 001_Collect/Map folder, so edits never touch the data.
         static string CopyMap()
         {
@@ -41,6 +44,22 @@ namespace Collect.Tests
             for (IFeature f = cursor.Next(); f != null; f = cursor.Next())
                 found.Add(f);
             return found;
+        }
+
+        static string[] LayerNames(Map map)
+        {
+            string[] names = new string[map.LayerCount];
+            for (int i = 0; i < names.Length; i++)
+                names[i] = map.GetLayer(i).Name;
+            return names;
+        }
+
+        static MapControl OpenDoc(string mapName, string file)
+        {
+            MapControl mc = new MapControl();
+            mc.Map = new Map(mapName);
+            mc.FromKmd(file);
+            return mc;
         }
 
         [Fact]
@@ -80,6 +99,29 @@ namespace Collect.Tests
             Assert.Equal("新点", found[0].GetValue(1).ToString());
             Assert.Equal(123.4, ((IPoint)found[0].Shape).X, 6);
             Assert.Equal(4, Search(again, "").Count);
+        }
+
+        [Fact]
+        public void DocumentSavedWithSaveKmdLoadsAgainWithFromKmd()
+        {
+            string dir = CopyMap();
+            MapControl mc = new MapControl();
+            mc.Map = new Map("DriverKmdSave");
+            AddShape(mc.Map, dir, "ShenYangPolygonLayer.shp");
+            AddShape(mc.Map, dir, "StationS.shp");
+            string doc = Path.Combine(dir, "Saved.xml");
+            mc.SaveKmd(doc);
+
+            MapControl loaded = OpenDoc("DriverKmdLoad", doc);
+            Assert.Equal(new[] { "ShenYangPolygonLayer", "StationS" }, LayerNames(loaded.Map));
+            Assert.Equal(6, Search((IFeatureLayer)loaded.Map.GetLayer(1), "").Count);
+        }
+
+        [Fact]
+        public void ShenYangDocumentLoadsItsFourLayers()
+        {
+            MapControl mc = OpenDoc("DriverShenYang", CopyMap() + "\\ShenYang.xml");
+            Assert.Equal(ShenYangLayers, LayerNames(mc.Map));
         }
     }
 }
