@@ -56,7 +56,8 @@ namespace Collect
             _mDataT.Columns[0].ColumnName = "Id";
             _mDataT.Columns[1].ColumnName = "名称";
             this.dataGrd.DataSource = _mDataT;
-            this.dataGrd.CurrentRowIndex = ((DataTable)this.dataGrd.DataSource).Rows.Count - 1;
+            // Set once the form loads: Mono's grid takes a current row only then.
+            this.Load += delegate { this.dataGrd.CurrentRowIndex = ((DataTable)this.dataGrd.DataSource).Rows.Count - 1; };
         }
 
         private void btnQuery_Click(object sender, EventArgs e)

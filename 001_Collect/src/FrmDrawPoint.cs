@@ -53,9 +53,9 @@ namespace Collect
                 _mDataT.Columns[1].ColumnName = "名称";
                 dataGrd.DataSource = _mDataT;
                 // Selects the last row, which the save step keeps as an empty placeholder for a
-                // new point.
+                // new point, once the form loads (Mono's grid takes a current row only then).
                 if (_mDataT.Rows.Count > 0)
-                    dataGrd.CurrentRowIndex = ((DataTable)dataGrd.DataSource).Rows.Count - 1;
+                    this.Load += delegate { dataGrd.CurrentRowIndex = ((DataTable)dataGrd.DataSource).Rows.Count - 1; };
             }
         }
         //寻址

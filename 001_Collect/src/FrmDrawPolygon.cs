@@ -75,8 +75,9 @@ namespace Collect
 
             dataGrd.DataSource = _mDataT;
             // Selects the trailing blank row, whose Id cell is DBNull, so Collect starts a new
-            // polygon rather than looking one up.
-            dataGrd.CurrentRowIndex = ((DataTable)dataGrd.DataSource).Rows.Count - 1;
+            // polygon rather than looking one up. Set once the form loads: Mono's grid takes a
+            // current row only then.
+            this.Load += delegate { dataGrd.CurrentRowIndex = ((DataTable)dataGrd.DataSource).Rows.Count - 1; };
         }
 
         #endregion

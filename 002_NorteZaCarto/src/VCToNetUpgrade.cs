@@ -44,9 +44,10 @@ namespace NorteZa.Carto
                     VC.GetMapImage(ref b[0]);
 
                     // A Bitmap made from a stream needs the stream to stay open while the bitmap
-                    // is used, so it is not closed here.
+                    // is used, so it is not closed here. It is copied to 32-bit ARGB: Mono's
+                    // PictureBox leaves a 24-bit image (what an opaque PNG loads as) of its size blank.
                     MemoryStream stream = new MemoryStream(b);
-                    retImage = new Bitmap(stream);
+                    retImage = new Bitmap(new Bitmap(stream));
                 }
             }
 

@@ -414,7 +414,6 @@ namespace NorteZa.MapControls
             this.picMap.MouseDown += new System.Windows.Forms.MouseEventHandler(this.picMap_MouseDown);
             this.picMap.LostFocus += new System.EventHandler(this.picMap_LostFocus);
             this.picMap.MouseUp += new System.Windows.Forms.MouseEventHandler(this.picMap_MouseUp);
-            this.picMap.EnabledChanged += new System.EventHandler(this.picMap_EnabledChanged);
             this.timerFlash.Tick += new System.EventHandler(this.timerFlash_Tick);
             // 
             // MapControl
