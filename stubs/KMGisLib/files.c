@@ -1,6 +1,6 @@
 /*
  * Stand-in for KMGisLib (see kmgislib.c): shapefiles through shapelib, the map document
- * (FromKmd/SaveKmd: <Map><Layer File="x.shp" Caption="..."/>...</Map>, File relative to the
+ * (FromKmd/SaveKmd: <Map Projection="1"><Layer File="x.shp" Caption="..."/>...</Map>, File relative to the
  * document's folder or absolute) and the map image drawn plainly with cairo.
  */
 #include <stdio.h>
@@ -257,7 +257,8 @@ static char *xml_attr(const char *p, const char *e, const char *name)
 }
 
 /* Adds the document's layers (bottom first) to the selected map and shows their full bound.
-   File is taken relative to the document's folder unless absolute. */
+   File is taken relative to the document's folder unless absolute. Projection, when given, is the
+   map's projection handle (data in WGS84 degrees, distances then in metres). */
 BOOL FromKmd(char *file)
 {
     Map *m = cur_map();
@@ -281,6 +282,12 @@ BOOL FromKmd(char *file)
     slash = strrchr(path, '/');
     if (slash)
         slash[1] = 0;
+    if ((p = strstr(doc, "<Map")) && strchr(p, '>')) {
+        char *pr = xml_attr(p + 1, strchr(p, '>'), "Projection");
+        if (pr)
+            m->proj = atoi(pr);
+        free(pr);
+    }
     for (p = strstr(doc, "<Map") ? doc : NULL; p && (p = strstr(p, "<Layer")); p++) {
         char *e = strchr(p, '>'), *fa, *cap, *full;
         if (!e)
@@ -322,7 +329,8 @@ BOOL SaveKmd(char *file)
     free(path);
     if (!f)
         return 0;
-    fputs("<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Map>\n", f);
+    fprintf(f, m->proj ? "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Map Projection=\"%d\">\n"
+                       : "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Map>\n", m->proj);
     for (i = 0; i < m->nl; i++)
         if (m->l[i]->kind == SHP) {
             fputs("  <Layer File=\"", f);
