@@ -15,15 +15,12 @@ namespace NorteZa.MapControls.Tools
 			// A zero-width box, such as a plain click, is ignored, as ToolZoomIn does.
 			if (Envelope.MinX == Envelope.MaxX){return;}
 
-			IPoint pt = new PointClass();
-			pt.X = (Envelope.MaxX + Envelope.MinX) / 2;
-			pt.Y = (Envelope.MaxY + Envelope.MinY) / 2;
 			// A box 250 wide in a view 1000 wide gives rate 4, so scale 5000 becomes 20000.
 			double rate = (Map.Map.Envelope.MaxX - Map.Map.Envelope.MinX) / (Envelope.MaxX - Envelope.MinX);
 
 			double scale = Map.Map.MapScale * rate;
 
-			Map.Map.CenterAt = pt;
+			Map.Map.CenterAt = Envelope.CenterAt;
 			Map.Map.MapScale = scale;
 
 			Map.MapRefresh();
