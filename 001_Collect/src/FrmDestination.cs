@@ -32,11 +32,7 @@ namespace Collect
         private void btnOk_Click(object sender, EventArgs e)
         {
             string name = dataGrd[dataGrd.CurrentCell.RowNumber, 0].ToString();
-            // The first station of that name, read through the cursor rather than a where clause.
-            IFeatureCursor pFeatureCursor = Commonality.GetFeatureCursor(mapControl, _mLayerIndex, "");
-            IFeature pFeature = pFeatureCursor.Next();
-            while (pFeature.GetValue(1).ToString() != name)
-                pFeature = pFeatureCursor.Next();
+            IFeature pFeature = FrmSearch.StationsNamed(mapControl, _mLayerIndex, name)[0];
             Commonality.destPoint = (IPoint)pFeature.Shape;
             Commonality.destName = name;
             Commonality.destHave = true;

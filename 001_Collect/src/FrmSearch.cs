@@ -36,18 +36,26 @@ namespace Collect
             // Hidden first so the map is in view while the stations flash.
             this.Hide();
             string name = dataGrd[dataGrd.CurrentCell.RowNumber, 0].ToString();
-            // Every station of that name, read through the cursor rather than a where clause.
+            List<IFeature> lstFeature = StationsNamed(mapControl, _mLayerIndex, name);
+            mapControl.Map.CenterAt = Commonality.GetGeoPointCoor(lstFeature).CenterAt;
+            mapControl.MapRefresh();
+            mapControl.Flash(lstFeature, Color.Blue, 5, 500);
+            this.Close();
+        }
+        /// <summary>
+        /// Every station of that name, in cursor order, read through the cursor rather than a
+        /// where clause.
+        /// </summary>
+        internal static List<IFeature> StationsNamed(MapControl mapControl, int layerIndex, string name)
+        {
             List<IFeature> lstFeature = new List<IFeature>();
-            IFeatureCursor pFeatureCursor = Commonality.GetFeatureCursor(mapControl, _mLayerIndex, "");
+            IFeatureCursor pFeatureCursor = Commonality.GetFeatureCursor(mapControl, layerIndex, "");
             for (IFeature pFeature = pFeatureCursor.Next(); pFeature != null; pFeature = pFeatureCursor.Next())
             {
                 if (pFeature.GetValue(1).ToString() == name)
                     lstFeature.Add(pFeature);
             }
-            mapControl.Map.CenterAt = Commonality.GetGeoPointCoor(lstFeature).CenterAt;
-            mapControl.MapRefresh();
-            mapControl.Flash(lstFeature, Color.Blue, 5, 500);
-            this.Close();
+            return lstFeature;
         }
         //返回
         private void btnExit_Click(object sender, EventArgs e)
