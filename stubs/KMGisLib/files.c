@@ -1,7 +1,7 @@
 /*
  * Stand-in for KMGisLib (see kmgislib.c): shapefiles through shapelib, the map document
- * (FromKmd/SaveKmd: <Map Projection="1"><Layer File="x.shp" Caption="..."/>...</Map>, File relative to the
- * document's folder or absolute) and the map image drawn plainly with cairo.
+ * (FromKmd/SaveKmd: <Map Projection="1"><Layer File="x.shp" Caption="..."/>...</Map>, File
+ * relative to the document's folder or absolute) and the map image drawn plainly with cairo.
  */
 #include <stdio.h>
 #include <stdlib.h>
