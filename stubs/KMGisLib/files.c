@@ -1,7 +1,8 @@
 /*
  * Stand-in for KMGisLib (see kmgislib.c): shapefiles through shapelib, the map document
  * (FromKmd/SaveKmd: <Map Projection="1"><Layer File="x.shp" Caption="..."/>...</Map>, File
- * relative to the document's folder or absolute) and the map image drawn plainly with cairo.
+ * relative to the document's folder or absolute) and the map image drawn plainly with cairo,
+ * with each layer's labels.
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -9,6 +10,7 @@
 #include <math.h>
 #include <shapefil.h>
 #include <cairo.h>
+#include <cairo-ft.h>
 #include "kmgislib.h"
 
 static char *trimmed(const char *s)
@@ -182,8 +184,31 @@ static void draw_rec(cairo_t *cr, Map *m, Layer *l, Rec *r)
     }
 }
 
-/* Draws the selected map's visible feature layers, bottom first, into a PNG kept for
-   GetMapImageSize/GetMapImage. */
+/* The layer's label field of each record, beside its first point, in a sans-serif face that
+   fontconfig chooses for Chinese text. */
+static void draw_labels(cairo_t *cr, Map *m, Layer *l)
+{
+    static cairo_font_face_t *face;
+    double x, y;
+    int i;
+    if (!face) {
+        FcPattern *p = FcNameParse((const FcChar8 *)"sans-serif:lang=zh-cn");
+        face = cairo_ft_font_face_create_for_pattern(p);
+        FcPatternDestroy(p);
+    }
+    cairo_set_font_face(cr, face);
+    cairo_set_font_size(cr, 12);
+    cairo_set_source_rgb(cr, 0, 0, 0);
+    for (i = 0; i < l->nrec; i++)
+        if (l->r[i].g.npts) {
+            map_to_frame(m, l->r[i].g.x[0], l->r[i].g.y[0], &x, &y);
+            cairo_move_to(cr, x + 5, y - 5);
+            cairo_show_text(cr, l->r[i].v[l->labindex]);
+        }
+}
+
+/* Draws the selected map's visible feature layers, bottom first, then their labels, into a PNG
+   kept for GetMapImageSize/GetMapImage. */
 BOOL MapReDraw(void)
 {
     Map *m = cur_map();
@@ -199,6 +224,9 @@ BOOL MapReDraw(void)
     for (i = 0; i < m->nl; i++)
         for (j = 0; m->l[i]->visible && m->l[i]->kind != RASTER && j < m->l[i]->nrec; j++)
             draw_rec(cr, m, m->l[i], &m->l[i]->r[j]);
+    for (i = 0; i < m->nl; i++)
+        if (m->l[i]->visible && m->l[i]->kind != RASTER && m->l[i]->labindex >= 0 && m->l[i]->labindex < m->l[i]->nfld)
+            draw_labels(cr, m, m->l[i]);
     cairo_destroy(cr);
     npng = 0;
     i = cairo_surface_write_to_png_stream(s, png_write, NULL) == CAIRO_STATUS_SUCCESS;
