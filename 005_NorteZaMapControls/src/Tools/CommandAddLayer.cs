@@ -20,16 +20,18 @@ namespace NorteZa.MapControls.Tools
             if(fileDialog1.ShowDialog()==DialogResult.OK)
             {
                 // Index just after the last '\\'. The folder part keeps its trailing separator;
-                // for example "C:\\d\\a.shp" splits into "C:\\d\\" and "a.shp".
-                int pos=fileDialog1.FileName.LastIndexOf("\\")+1;
+                // for example "C:\\d\\a.shp" splits into "C:\\d\\" and "a.shp". Mono's dialog
+                // gives '/' separators, which become '\\' first.
+                string fileName = fileDialog1.FileName.Replace('/', '\\');
+                int pos=fileName.LastIndexOf("\\")+1;
                 IDataFactory df;
                 switch (fileDialog1.FilterIndex)
                 {
                     // Filter index is 1-based, and 1 is the only entry in the filter, "*.shp".
                     case 1:
-                        df = new ShapeDataFactory(fileDialog1.FileName.Substring(0, pos));
+                        df = new ShapeDataFactory(fileName.Substring(0, pos));
                         IFeatureLayer fpl = new
-                            FeatureLayerClass((IFeatureClass)(df.Open(fileDialog1.FileName.Substring(pos, fileDialog1.FileName.Length - pos))));
+                            FeatureLayerClass((IFeatureClass)(df.Open(fileName.Substring(pos, fileName.Length - pos))));
 
 
                         Map.Map.AddLayer((ILayer)fpl);                        
