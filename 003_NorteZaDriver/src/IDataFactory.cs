@@ -9,7 +9,7 @@ namespace NorteZa.Driver
     public interface IDataFactory
     {
         /// <summary>
-        /// Returns the class for Name; this shapefile factory returns point feature classes.
+        /// Returns the class for Name.
         /// </summary>
         IClass Open(string Name);
     }

@@ -23,12 +23,13 @@ namespace NorteZa.Driver.Shape
         #region IDataFactory Members
 
         /// <summary>
-        /// Callable only through IDataFactory; every name opens as a point class.
+        /// Callable only through IDataFactory; the geometry type is left unset until the layer is
+        /// added to a map.
         /// </summary>
         IClass IDataFactory.Open(string Name)
         {
             //Open Feature Class
-            IFeatureClass Result = new ShapeFeatureClassClass(_Path, Name, GeometryType.Point);
+            IFeatureClass Result = new ShapeFeatureClassClass(_Path, Name, GeometryType.NotGeometry);
             return Result;
         }
 
