@@ -180,7 +180,7 @@ namespace NorteZa.Carto
 
 			dblayer.map=this;
 			FLayer._Class=dblayer;
-			bool Sucess = VCToNetUpgrade.AddFeatureLayer(FLayer, true);
+			bool Sucess = VCToNetUpgrade.AddFeatureLayer(FLayer, isSpatialIndex);
 			if (Sucess == false) { return; }
 			listLayer.Add(Layer);
 			this.LayerChanged(null, null);
