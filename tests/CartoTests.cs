@@ -4,6 +4,7 @@ using System.Text;
 using NorteZa.Carto;
 using NorteZa.Carto.Render;
 using NorteZa.Geometry;
+using NorteZa.Style;
 using Xunit;
 
 namespace Collect.Tests
@@ -140,6 +141,21 @@ namespace Collect.Tests
             List<IFeature> rest = All(fc, Where(""));
             Assert.Equal("2,3", Ids(fc, Where("")));
             Assert.Contains(rest, f => "c".Equals(f.GetValue(1)) && ((IPoint)f.Shape).X == 5);
+
+            // A new line saved, changed and saved again stays one record.
+            IFeatureClass lines = (IFeatureClass)AddMemLayer(map, "Lines", GeometryType.Polyline,
+                Field("Id", MemoryFeatureClassFieldType.Int, 4), Field("Name", MemoryFeatureClassFieldType.String, 50)).Class;
+            IPolyline shape = new PolylineClass();
+            shape.AddPoint(Pt(0, 0));
+            shape.AddPoint(Pt(2, 2));
+            IFeature line = lines.CreateFeature();
+            line.Shape = shape;
+            line.SetValue(0, 9L);
+            line.SetValue(1, "l");
+            line.Save();
+            line.SetValue(1, "ll");
+            line.Save();
+            Assert.Equal("ll", Assert.Single(All(lines, Where(""))).GetValue(1));
         }
 
         [Fact]
@@ -199,6 +215,15 @@ namespace Collect.Tests
             Assert.True(simple.PolylineStyle.LineSymbolCount >= 1);
             Assert.Equal(Color.Salmon.ToArgb(), simple.PolylineStyle.GetLineSymbolColor(0).ToArgb());
             Assert.Equal(2, simple.PolylineStyle.GetLineSymbolWidth(0));
+
+            // The style of a layer taken off the map no longer reaches the layer the engine has
+            // selected.
+            IFeatureLayer other = AddMemLayer(map, "Other", GeometryType.Polyline, Field("id", MemoryFeatureClassFieldType.Int, 4));
+            IPolylineStyle otherStyle = ((IFeatureLayerSimpleRender)other.Render).PolylineStyle;
+            map.RemoveAtLayer(lay);
+            int before = otherStyle.GetLineSymbolColor(0).ToArgb();
+            simple.PolylineStyle.SetLineSymbolColor(0, Color.Teal);
+            Assert.Equal(before, otherStyle.GetLineSymbolColor(0).ToArgb());
         }
 
         [Fact]
@@ -261,6 +286,10 @@ namespace Collect.Tests
             points.MaxVisibleScale = 100;
             Assert.Equal(5000, raster.MaxVisibleScale);
             Assert.Equal(100, points.MaxVisibleScale);
+
+            map.RemoveAtLayer(raster);
+            Assert.Equal(1, map.LayerCount);
+            Assert.Same(points, map[0]);
         }
     }
 }

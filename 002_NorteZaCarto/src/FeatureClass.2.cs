@@ -186,7 +186,7 @@ namespace NorteZa.Carto
             for (int i = 0; i < numGeometry; i++)
             {
                 int numPartPt = 0;
-                VC.GetGeometryPointCount(0, ref numPartPt);
+                VC.GetGeometryPointCount(i, ref numPartPt);
                 // Each part of a multipoint is a single point, so point 0 of part i is added
                 // directly.
                 if (multiObj.GetType() == typeof(MultiPointClass))

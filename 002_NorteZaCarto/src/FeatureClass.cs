@@ -214,9 +214,9 @@ namespace NorteZa.Carto
         }
 
         /// <summary>
-        /// Writes the feature back, updating record DataIndex or appending when the index is -1. A
-        /// shape whose type differs from the class geometry type returns before anything is
-        /// written.
+        /// Writes the feature back, updating record DataIndex or appending when the index is -1; an
+        /// appended feature then holds the index of its new, last record. A shape whose type
+        /// differs from the class geometry type returns before anything is written.
         /// </summary>
         void IFeature.Save()
         {
@@ -253,7 +253,7 @@ namespace NorteZa.Carto
                 {
                     VC.AddGeometry(0, 0,
                         null, 0, null, null);
-                    VC.AddNewRecordIntoLayer();
+                    if (VC.AddNewRecordIntoLayer() && VC.GetFeatureLayerRecordCount(ref DataIndex)) DataIndex--;
                 }
                 return;
             }
@@ -286,7 +286,7 @@ namespace NorteZa.Carto
                     if (VC.AddGeometry(nLayerType, 1,
                         parts, 1, xs, ys))
                     {
-                        VC.AddNewRecordIntoLayer();
+                        if (VC.AddNewRecordIntoLayer() && VC.GetFeatureLayerRecordCount(ref DataIndex)) DataIndex--;
                     }
                 }
                 return;
@@ -303,7 +303,7 @@ namespace NorteZa.Carto
                 }
                 else
                 {
-                    VC.AddNewRecordIntoLayer();
+                    if (VC.AddNewRecordIntoLayer() && VC.GetFeatureLayerRecordCount(ref DataIndex)) DataIndex--;
                     return;
                 }
             }
@@ -349,7 +349,7 @@ namespace NorteZa.Carto
             else
             {
                 VC.AddGeometry(nLayerType, geoCol.GeometryCount, parts1, nPart, xs, ys);
-                VC.AddNewRecordIntoLayer();
+                if (VC.AddNewRecordIntoLayer() && VC.GetFeatureLayerRecordCount(ref DataIndex)) DataIndex--;
             }
             }
             #endregion

@@ -273,14 +273,14 @@ namespace NorteZa.Carto
 
 		void IFeatureLayer.SetFeatureStyleLineStyleSymbolColor(int nSymbol, System.Drawing.Color color)
 		{
-			VC.SetFeatureStyleLineStyleSymbolColor(nSymbol, color);
+			VC.SetFeatureStyleLineStyleSymbolColor(nSymbol, color.ToArgb());
 		}
 
 		System.Drawing.Color IFeatureLayer.GetFeatureStyleLineStyleSymbolColor(int nSymbol)
 		{
-			System.Drawing.Color color = new System.Drawing.Color();
+			int color = 0;
 			VC.GetFeatureStyleLineStyleSymbolColor(nSymbol, ref color);
-			return color;
+			return System.Drawing.Color.FromArgb(color);
 		}
 
 		#endregion

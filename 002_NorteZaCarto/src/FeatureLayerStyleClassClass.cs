@@ -156,11 +156,16 @@ namespace NorteZa.Carto
                 if (VC.GetFiledIndex(new StringBuilder(Field),ref RefIndex ))
                 {
                     VC.SetFeatureLayerGroupRender(RefIndex);
+                    // The new unit renderer starts with no values, so entries of an earlier field
+                    // or render are dropped and every value of this field is added to it.
+                    listString = new List<string>();
+                    listStyle = new List<IStyle>();
                     Int32 Count1 = -1;
                     VC.GetFeatureLayerRecordCount(ref Count1);
                     // The buffer is sized to the full record count, because the group record count
-                    // is only known after the call.
-                    Int32[] Records = new Int32[Count1];
+                    // is only known after the call; it keeps one element for an empty layer or a
+                    // failed count.
+                    Int32[] Records = new Int32[Math.Max(Count1, 1)];
                     if (VC.GetGroupRecords(RefIndex, ref Count, ref Records[0]))
                     {
                         for (Int32 i = 0; i < Count; i++)

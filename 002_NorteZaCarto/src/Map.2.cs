@@ -223,8 +223,9 @@ namespace NorteZa.Carto
             VCToNetUpgrade.ActivateMap(this);
             int LayerIndex=-1;
             // The engine finds the layer by data source joined directly to the layer name, e.g.
-            // source "roads/" and name "main" give "roads/main".
-            VC.GetFeatureLayerIndex(new StringBuilder(Layer.Class.DataSource + Layer.Name),ref LayerIndex);
+            // source "roads/" and name "main" give "roads/main"; a raster layer, which has no
+            // class, by its name alone.
+            VC.GetFeatureLayerIndex(new StringBuilder(Layer.Type == LayerType.RasterLayer ? Layer.Name : Layer.Class.DataSource + Layer.Name),ref LayerIndex);
             
             VC.RemoveFeatureLayer(LayerIndex);
             // The layer leaves the list even if the engine did not find it and the index stays -1.

@@ -207,8 +207,8 @@ namespace NorteZa.Carto
 			VCToNetUpgrade.ActivateMap(this);
 			int LayerID = -1;
 			// The lookup key is DataSource and Name joined with no separator, e.g. "a/" and "b"
-			// give "a/b".
-			VC.GetFeatureLayerIndex(new StringBuilder(Layer.Class.DataSource + Layer.Name), ref LayerID);
+			// give "a/b"; a raster layer, which keeps no class, is found by its name alone.
+			VC.GetFeatureLayerIndex(new StringBuilder(Layer.Type == LayerType.RasterLayer ? Layer.Name : Layer.Class.DataSource + Layer.Name), ref LayerID);
 			VC.RemoveFeatureLayer(LayerID);
 			listLayer.Remove(Layer);
 			this.LayerChanged(null, null);

@@ -62,9 +62,9 @@ namespace NorteZa.Carto
                 if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
                 {
                     // Black is only the start value; the engine overwrites it on success.
-                    Color Color = Color.Black;
-                    VC.GetFeatureStyleLineColor(ref Color);
-                    return Color;
+                    int color = Color.Black.ToArgb();
+                    VC.GetFeatureStyleLineColor(ref color);
+                    return Color.FromArgb(color);
                 }
                 return Color.Black;
             }
@@ -72,7 +72,7 @@ namespace NorteZa.Carto
             {
                 if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
                 {
-                    VC.SetFeatureStyleLineColor(value);
+                    VC.SetFeatureStyleLineColor(value.ToArgb());
                 }
             }
         }
@@ -83,9 +83,9 @@ namespace NorteZa.Carto
             {
                 if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
                 {
-                    Color Color = Color.Black;
-                    VC.GetFeatureStyleFillColor(ref Color);
-                    return Color;
+                    int color = Color.Black.ToArgb();
+                    VC.GetFeatureStyleFillColor(ref color);
+                    return Color.FromArgb(color);
                 }
                 return Color.Black;
             }
@@ -93,7 +93,7 @@ namespace NorteZa.Carto
             {
                 if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
                 {
-                    VC.SetFeatureStyleFillColor(value);
+                    VC.SetFeatureStyleFillColor(value.ToArgb());
                 }
             }
         }

@@ -76,9 +76,9 @@ namespace NorteZa.Carto
         {
             if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
             {
-                Color color = Color.Black;
+                int color = Color.Black.ToArgb();
                 VC.GetFeatureStyleLineStyleSymbolColor(nSymbol, ref color);
-                return color;
+                return Color.FromArgb(color);
             }
             return Color.Black;
         }
@@ -87,7 +87,7 @@ namespace NorteZa.Carto
         {
             if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
             {
-                VC.SetFeatureStyleLineStyleSymbolColor(nSymbol, color);
+                VC.SetFeatureStyleLineStyleSymbolColor(nSymbol, color.ToArgb());
             }
         }
         #endregion

@@ -7,12 +7,15 @@ namespace NorteZa.Carto
         protected internal IRasterBand _band;
 
         /// <summary>
-        /// Name and Caption are accepted but never stored; a null band leaves _band null.
+        /// A null band leaves _band null, and type, name and caption unset.
         /// </summary>
         public RasterLayerClass(string Name, string Caption, IRasterBand band)
         {
             if (band == null) return;
             _band = band;
+            _Type = LayerType.RasterLayer;
+            _Name = Name;
+            _Caption = Caption;
         }
 
         #region IRasterLayer成员

@@ -133,16 +133,16 @@ namespace NorteZa.Carto
 		public static extern bool GetFeatureStyleLineWidth(ref int width);
 
 		[DllImport("KMGisLib")]//设置当前正在编辑的的简单风格的的线条颜色
-		public static extern bool SetFeatureStyleLineColor(System.Drawing.Color color);
+		public static extern bool SetFeatureStyleLineColor(int color);
 
 		[DllImport("KMGisLib")]//返回当前正在编辑的的简单风格的的线条颜色
-		public static extern bool GetFeatureStyleLineColor(ref System.Drawing.Color color);
+		public static extern bool GetFeatureStyleLineColor(ref int color);
 
 		[DllImport("KMGisLib")]//设置当前正在编辑的的简单风格的的填充颜色
-		public static extern bool SetFeatureStyleFillColor(System.Drawing.Color color);
+		public static extern bool SetFeatureStyleFillColor(int color);
 
 		[DllImport("KMGisLib")]//返回当前正在编辑的的简单风格的的填充颜色
-		public static extern bool GetFeatureStyleFillColor(ref System.Drawing.Color color);
+		public static extern bool GetFeatureStyleFillColor(ref int color);
 		
 		[DllImport("KMGisLib")]//设置当前正在编辑的的简单风格的的点符号的类型
 		public static extern bool SetFeatureStylePointSystemStyle(int type);
@@ -409,10 +409,10 @@ namespace NorteZa.Carto
         public static extern bool GetFeatureStyleLineStyleSymbolWidth(int nSymbol, ref int width);
 
         [DllImport("KMGisLib")]//设置线符号中某个符号的线条颜色
-        public static extern bool SetFeatureStyleLineStyleSymbolColor(int nSymbol, System.Drawing.Color color);
+        public static extern bool SetFeatureStyleLineStyleSymbolColor(int nSymbol, int color);
 
         [DllImport("KMGisLib")]//获取线符号中某个符号的线条颜色
-        public static extern bool GetFeatureStyleLineStyleSymbolColor(int nSymbol, ref System.Drawing.Color color);
+        public static extern bool GetFeatureStyleLineStyleSymbolColor(int nSymbol, ref int color);
         #endregion
 
         #endregion 总 分类符号化

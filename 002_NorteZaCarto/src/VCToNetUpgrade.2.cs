@@ -173,12 +173,12 @@ namespace NorteZa.Carto
 		/// <summary>
 		/// Makes the style for the render current: the simple style, the style for GroupValue, or
 		/// the group default style when GroupValue is null. Returns false for any other render
-		/// type.
+		/// type, or when the render's map or layer is not found in the engine.
 		/// </summary>
 		protected internal static bool ActiveteStyle(IFeatureLayerRender Render, StringBuilder GroupValue)
 		{
-			ActivateMap(Render.Layer.Map);
-			ActivateLayer(Render.Layer);
+			if (!ActivateMap(Render.Layer.Map) || !ActivateLayer(Render.Layer))
+				return false;
 			if (Render.RenderType == FeatureLayerRenderType.SimpleLayerRender)
 			{
 				VC.SelectFeatureLayerSimpleRenderStyle();

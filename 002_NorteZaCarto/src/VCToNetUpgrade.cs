@@ -215,13 +215,14 @@ namespace NorteZa.Carto
 
         /// <summary>
         /// Selects which style the following VC style calls change: the simple style, a group's
-        /// style, or the group default when GroupValue is null. Returns false for NullRender.
-        /// RenderType queries the engine on each read.
+        /// style, or the group default when GroupValue is null. Returns false for NullRender, or
+        /// when the render's map or layer is not found in the engine. RenderType queries the engine
+        /// on each read.
         /// </summary>
         protected internal static bool ActiveteStyle(IFeatureLayerRender Render, StringBuilder GroupValue)
         {
-            ActivateMap(Render.Layer.Map);
-            ActivateLayer(Render.Layer);
+            if (!ActivateMap(Render.Layer.Map) || !ActivateLayer(Render.Layer))
+                return false;
 
             if (Render.RenderType == FeatureLayerRenderType.SimpleLayerRender)
             {
