@@ -110,7 +110,8 @@ namespace Collect.Tests
             AddShape(mc.Map, dir, "ShenYangPolygonLayer.shp");
             AddShape(mc.Map, dir, "StationS.shp");
             string doc = Path.Combine(dir, "Saved.xml");
-            mc.SaveKmd(doc);
+            Assert.True(mc.SaveKmd(doc));
+            Assert.False(mc.SaveKmd(Path.Combine(dir, "missing", "Saved.xml")));
 
             MapControl loaded = OpenDoc("DriverKmdLoad", doc);
             Assert.Equal(new[] { "ShenYangPolygonLayer", "StationS" }, LayerNames(loaded.Map));

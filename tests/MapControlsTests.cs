@@ -119,6 +119,21 @@ namespace Collect.Tests
                 Run(mc, new CommandAfterView());
                 Assert.Equal(widths[i], Width(mc.Map.Envelope), 12);
             }
+
+            // A new view after a step back drops only the views ahead: back returns to the one
+            // it was reached from.
+            Run(mc, new CommandBeforeView());
+            Drag(mc, 0, 0, 200, 150);
+            Run(mc, new CommandBeforeView());
+            Assert.Equal(widths[1], Width(mc.Map.Envelope), 12);
+        }
+
+        [Fact]
+        public void RefreshWithoutAMapFailsAndEndsTheRefresh()
+        {
+            MapControl mc = new MapControl();
+            Assert.Throws<NullReferenceException>(() => mc.MapRefresh());
+            Assert.False(mc.IsMapRefresh);
         }
 
         [Fact]
@@ -149,6 +164,7 @@ namespace Collect.Tests
             tree.Nodes[0].Nodes[1].Checked = false;
             Assert.False(mc.Map.GetLayer(1).Visible);
             Assert.True(mc.Map.GetLayer(0).Visible);
+            lc.Map = null;
         }
 
         [Fact]
@@ -185,6 +201,9 @@ namespace Collect.Tests
                 sc.LoadDefault(style);
                 Assert.Same(style, sc.GetStyle);
             }
+            // A colour typed out of the sliders' range is capped to it.
+            sc.Controls.Find("txtMainRed", true)[0].Text = "-5";
+            Assert.Equal(0, ((TrackBar)sc.Controls.Find("trkMainRed", true)[0]).Value);
         }
     }
 }

@@ -135,9 +135,16 @@ namespace NorteZa.MapControls
 			}
 			set
 			{
+				// The old control and its map stop reporting here before the new one is taken.
+				if (_Map != null)
+				{
+					_Map.MapChanged -= new EventHandler(OnMapChanged);
+					if (_Map.Map != null)
+						_Map.Map.LayerChanged -= new EventHandler(OnLayerChanged);
+				}
 				_Map = value;
 				SetLayer(); 
-				if (_Map.Map != null)
+				if (_Map != null && _Map.Map != null)
 				{
 					_Map.Map.LayerChanged += new EventHandler(OnLayerChanged);
 				}
@@ -162,7 +169,7 @@ namespace NorteZa.MapControls
         /// </summary>
 		private void SetLayer()
 		{  
-			Map map = this.Map.Map;
+			Map map = this.Map == null ? null : this.Map.Map;
   
 			if (map == null)
 			{

@@ -104,8 +104,8 @@ namespace NorteZa.MapControls
             env = new EnvelopeClass();
             env.MinX = x - h / this.Size.Width * (this.Size.Width / 2);
             env.MaxX = x + h / this.Size.Width * (this.Size.Width / 2);
-            env.MinY = y + v / this.Size.Height * (this.Size.Height / 2);
-            env.MaxY = y - v / this.Size.Height * (this.Size.Height / 2);
+            env.MinY = y - v / this.Size.Height * (this.Size.Height / 2);
+            env.MaxY = y + v / this.Size.Height * (this.Size.Height / 2);
             this._Map.Envelope = env;
             this.MapRefresh();
         }
@@ -119,6 +119,7 @@ namespace NorteZa.MapControls
             Graphics g = Graphics.FromImage(this.picMap.Image);
             g.FillEllipse(brush, rect);
             g.DrawEllipse(pen, rect);
+            g.Dispose();
             this.picMap.Refresh();
         }
 
@@ -132,12 +133,14 @@ namespace NorteZa.MapControls
         {
             Graphics g = Graphics.FromImage(this.picMap.Image);
             g.DrawLines(pen, pts);
+            g.Dispose();
             this.picMap.Refresh();
         }
         public void DrawLine(Pen pen, Point pt1, Point pt2)
         {
             Graphics g = Graphics.FromImage(this.picMap.Image);
             g.DrawLine(pen, pt1.X, pt1.Y, pt2.X, pt2.Y);
+            g.Dispose();
             this.picMap.Refresh();
         }
 
@@ -153,6 +156,7 @@ namespace NorteZa.MapControls
             Graphics g = Graphics.FromImage(this.picMap.Image);
             g.FillPolygon(brush, pts);
             g.DrawPolygon(pen, pts);
+            g.Dispose();
             this.picMap.Refresh();
         }
 
@@ -165,6 +169,7 @@ namespace NorteZa.MapControls
         {
             Graphics g = Graphics.FromImage(this.picMap.Image);
             g.DrawString(s, font, brush, x, y);
+            g.Dispose();
             this.picMap.Refresh();
         }
 
@@ -324,8 +329,9 @@ namespace NorteZa.MapControls
             {
                 pts = new Point[2];
                 IEnvelope env = (IEnvelope)geo;
-                pts[0] = this.MapToScreen(env.MinX, env.MinY);
-                pts[1] = this.MapToScreen(env.MaxX, env.MaxY);
+                // Top left and bottom right on the screen, where y runs down.
+                pts[0] = this.MapToScreen(env.MinX, env.MaxY);
+                pts[1] = this.MapToScreen(env.MaxX, env.MinY);
             }
             else
             {

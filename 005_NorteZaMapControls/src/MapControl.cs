@@ -209,12 +209,10 @@ namespace NorteZa.MapControls
                     if (Map.EnvelopeUpdate)
                     {
                         // If a new view arrives after stepping back, the forward entries are
-                        // dropped. The list restarts with the new envelope added twice, so back
-                        // from it leads to itself.
+                        // dropped, so back from it leads to the view it was reached from.
                         if (this.GoToIndex != this.lsitEnvelope.Count - 1)
                         {
-                            this.lsitEnvelope = new List<IEnvelope>();
-                            this.lsitEnvelope.Add(Map.Envelope);
+                            this.lsitEnvelope.RemoveRange(this.GoToIndex + 1, this.lsitEnvelope.Count - this.GoToIndex - 1);
                         }
                         this.lsitEnvelope.Add(Map.Envelope);
                         // New views always become the last entry, which makes forward a no-op
@@ -233,6 +231,11 @@ namespace NorteZa.MapControls
                 }
                 catch
                 {
+                    // A map that could not be drawn leaves no wait cursor or refresh flag behind,
+                    // and the caller learns of it.
+                    this._IsMapRefresh = false;
+                    Cursor.Current = Cursors.Default;
+                    throw;
                 }
             
         }
@@ -268,11 +271,14 @@ namespace NorteZa.MapControls
                 }
             }
         }
-        public void SaveKmd(string file)
+        /// <summary>
+        /// False when this map is not found in the engine or the document could not be written.
+        /// </summary>
+        public bool SaveKmd(string file)
         {
-            this.ActivateMap(_Map);
+            if (!this.ActivateMap(_Map)) return false;
             StringBuilder fname = new StringBuilder(file);
-            MapControl.SaveKmd(fname);
+            return MapControl.SaveKmd(fname);
         }
         public Map Map
         {

@@ -243,7 +243,7 @@ namespace NorteZa.MapControls
                         node.SetAttribute("color", "", pstyle1.Color.R.ToString() + "," + pstyle1.Color.G.ToString() + "," + pstyle1.Color.B.ToString());
                         // Polygon entries also carry the outline width and outline color, which
                         // getStyle reads back only for "POLYGON".
-                        node.SetAttribute("linewidth", "", pstyle1.LineStyle.LineWidth.ToString());
+                        node.SetAttribute("linewidth", "", ((int)pstyle1.LineStyle.LineWidth).ToString());
                         node.SetAttribute("linecolor", "", pstyle1.LineStyle.Color.R.ToString() + "," + pstyle1.LineStyle.Color.G.ToString() + "," + pstyle1.LineStyle.Color.B.ToString());
                         
                         ele.AppendChild(node);

@@ -20,6 +20,7 @@ namespace NorteZa.MapControls {
         /// 使用代码编辑器修改此方法的内容。
         /// </summary>
         private void InitializeComponent() {
+            this.components = new System.ComponentModel.Container();
             this.panMain = new System.Windows.Forms.Panel();
             this.panFull = new System.Windows.Forms.Panel();
             this.listColor = new System.Windows.Forms.ListView();
@@ -55,7 +56,7 @@ namespace NorteZa.MapControls {
             this.txtMainRed = new System.Windows.Forms.TextBox();
             this.picMainRed = new System.Windows.Forms.PictureBox();
             this.picMain = new System.Windows.Forms.PictureBox();
-            this.img = new System.Windows.Forms.ImageList();
+            this.img = new System.Windows.Forms.ImageList(this.components);
             this.panMain.SuspendLayout();
             this.panFull.SuspendLayout();
             this.panLine.SuspendLayout();

@@ -234,8 +234,9 @@ namespace NorteZa.MapControls {
                 }
             }
             // The swatch is filled pixel by pixel at the list's image size of 20 by 20, so every
-            // item shows one solid colour.
-            img.Images.Add(Image.FromHbitmap(bmp.GetHbitmap()));
+            // item shows one solid colour. The list takes the bitmap itself, so no GDI handle is
+            // made for it.
+            img.Images.Add(bmp);
             return color;
         }
 
@@ -305,9 +306,9 @@ namespace NorteZa.MapControls {
             if (!int.TryParse(txt.Text, out value)) {
                 return;
             }
-            // MaxLength 3 still allows values up to 999, so anything above the slider maximum is
-            // capped. For example, "300" becomes 255.
-            value = Math.Min(value, 255);
+            // MaxLength 3 still allows values up to 999 and down to -99, so anything outside the
+            // slider range is capped. For example, "300" becomes 255 and "-5" becomes 0.
+            value = Math.Max(0, Math.Min(value, 255));
             switch (txt.Name) {
                 case "txtMainRed":
                     trkMainRed.Value = value;

@@ -142,7 +142,7 @@ namespace NorteZa.MapControls
             else
             {
                 //放弃之前工具的选择
-                if (picSelected != null)
+                if (picSelected != null && picSelected != sd)
                 {
                     MeTool t = listTool[Convert.ToInt32(picSelected.Name.ToString().Substring(3))];
                     picSelected.Image = t.Img;

@@ -44,6 +44,7 @@ namespace NorteZa.MapControls.Tools
                         break;
                 }
             }
+            fileDialog1.Dispose();
         }
     }
 }

@@ -36,13 +36,15 @@ namespace NorteZa.MapControls.Tools
 				pt2.X = e.X;
 				pt2.Y = e.Y;	 
 			} 
-			Map.DrawLine(new Pen(Color.Red), pt1,pt2);
+			using (Pen pen = new Pen(Color.Red))
+				Map.DrawLine(pen, pt1,pt2);
 			// The total adds up over all segments and is not reset here. Each click rounds it to 2
 			// decimals, e.g. 12.3456 becomes 12.35.
 			Distance += map.Distance(Map.PointToMapPoint(pt1.X,pt1.Y),Map.PointToMapPoint(pt2.X,pt2.Y));
 			Distance = System.Math.Round(Distance,2);
-			Brush Br = new SolidBrush(Color.Blue);
-			Map.DrawString(Distance.ToString()+"m",new System.Drawing.Font("Arial",10) ,Br,e.X, e.Y);
+			using (Brush Br = new SolidBrush(Color.Blue))
+			using (Font font = new System.Drawing.Font("Arial",10))
+				Map.DrawString(Distance.ToString()+"m",font ,Br,e.X, e.Y);
 		}   
 	}
 }

@@ -55,13 +55,14 @@ namespace NorteZa.MapControls.Tools.Frm
 
 		private void BtnGoto_Click(object sender, System.EventArgs e)
 		{	
-			if (TxtX.Text.Trim() == ""||TxtY.Text.Trim() == "")
+			double x, y;
+			if (!double.TryParse(TxtX.Text, out x) || !double.TryParse(TxtY.Text, out y))
 			{
                 MessageBox.Show(FrmXYMessage1);
 				return;
 			}
-			X = Convert.ToDouble(TxtX.Text);
-			Y = Convert.ToDouble(TxtY.Text);
+			X = x;
+			Y = y;
 			
 			this.Close();
 		}
