@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -30,7 +31,12 @@ namespace Collect.Tests
 
         public void Click(string menu, string item)
         {
-            Frm.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == menu)
+            Click(Frm, menu, item);
+        }
+
+        public static void Click(FrmMain frm, string menu, string item)
+        {
+            frm.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == menu)
                 .MenuItems.Cast<MenuItem>().First(m => m.Text == item).PerformClick();
         }
 
@@ -43,6 +49,46 @@ namespace Collect.Tests
         public IFeature FirstStation()
         {
             return Commonality.GetFeatureCursor(MapCtl, Layer("StationS"), "").Next();
+        }
+    }
+
+    /// <summary>
+    /// Answers, while it lives, each message box or file dialog the program opens, as a user
+    /// would: a message box with the next of the given buttons (No once they run out), a file
+    /// dialog by putting Folder before the proposed name and pressing its accept button.
+    /// </summary>
+    sealed class User : IDisposable
+    {
+        readonly Timer timer = new Timer();
+        readonly Queue<DialogResult> buttons;
+        Form answered;
+        public string Folder;
+
+        public User(params DialogResult[] buttons)
+        {
+            this.buttons = new Queue<DialogResult>(buttons);
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(frm => frm.Modal);
+                if (box == null || box == answered)
+                    return;
+                answered = box;
+                ComboBox name = box.Controls.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (name != null)
+                {
+                    name.Text = Path.Combine(Folder, name.Text);
+                    box.AcceptButton.PerformClick();
+                }
+                else
+                    box.DialogResult = this.buttons.Count > 0 ? this.buttons.Dequeue() : DialogResult.No;
+            };
+            timer.Start();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
         }
     }
 
@@ -69,6 +115,85 @@ namespace Collect.Tests
             Assert.All(new[] { "ShenYangPolygonLayer", "ShenYangPolylineLayer", "ShenYangPointLayer", "StationS" },
                 n => Assert.NotEqual(-1, f.Layer(n)));
             Assert.IsType<ToolPan>(f.MapCtl.CurTool);
+        }
+
+        [Fact]
+        public void BeforeADocumentIsOpenedTheMenusDoNothing()
+        {
+            FrmMain frm = new FrmMain();
+            frm.Show();
+            foreach (string[] item in new[] { new[] { "工 具", "查 询" }, new[] { "工 具", "全图" }, new[] { "绘制", "绘制点" },
+                new[] { "绘制", "绘制线" }, new[] { "绘制", "绘制面" }, new[] { "监控", "启动" }, new[] { "导航", "启动" } })
+            {
+                CollectFixture.Click(frm, item[0], item[1]);
+            }
+            Assert.Null(frm.Controls.OfType<MapControl>().First().Map);
+            frm.Close();
+
+            // A draw form given no map says so and closes once shown.
+            FrmDrawPoint draw;
+            using (new User())
+            {
+                draw = new FrmDrawPoint(new MapControl(), f.Frm, 0);
+            }
+            draw.Show();
+            Application.DoEvents();
+            Assert.False(draw.Visible);
+        }
+
+        [Fact]
+        public void SaveDocumentWritesTheProposedName()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "CollectSave" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            using (new User { Folder = dir })
+            {
+                f.Click("工 具", "保存图档");
+            }
+            Assert.Equal(new[] { Path.Combine(dir, "ShenYang.xml") }, Directory.GetFiles(dir));
+            Directory.Delete(dir, true);
+        }
+
+        // 采集 on the first stored feature (not locating it), a new shape and name, 保存.
+        void EditFirstFeature(Form frm, string layer, Action draw)
+        {
+            frm.Show();
+            DataGrid grid = frm.Controls.OfType<DataGrid>().First();
+            grid.CurrentRowIndex = 0;
+            string id = grid[0, 0].ToString();
+            int rows = Commonality.GetLayerData(f.MapCtl, f.Layer(layer)).Rows.Count;
+            using (new User())
+            {
+                frm.Controls.OfType<Button>().First(b => b.Text == "采集").PerformClick();
+                draw();
+                frm.Controls.OfType<TextBox>().First().Text = "改";
+                frm.Controls.OfType<Button>().First(b => b.Text == "保存").PerformClick();
+            }
+            DataTable data = Commonality.GetLayerData(f.MapCtl, f.Layer(layer));
+            Assert.Equal(rows, data.Rows.Count);
+            Assert.Equal("改", data.Rows.Cast<DataRow>().Single(r => id.Equals(r[0]))[1]);
+            frm.Controls.OfType<Button>().First(b => b.Text == "返回").PerformClick();
+        }
+
+        [Fact]
+        public void DrawFormsSaveAnEditedFeatureInPlace()
+        {
+            FrmDrawPoint point = new FrmDrawPoint(f.MapCtl, f.Frm, f.Layer("ShenYangPointLayer"));
+            EditFirstFeature(point, "ShenYangPointLayer",
+                () => f.MapCtl.CurTool.OnMouseDown(null, new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0)));
+
+            IPolyline shape = new PolylineClass();
+            shape.AddPoint(Pt(123.395, 41.817));
+            shape.AddPoint(Pt(123.400, 41.818));
+            FrmDrawLine line = new FrmDrawLine(f.MapCtl, f.Frm, f.Layer("ShenYangPolylineLayer"));
+            EditFirstFeature(line, "ShenYangPolylineLayer", () => { line.pPointCollection = shape; line.Show(); });
+
+            IPolygon ring = new PolygonClass();
+            ring.AddPoint(Pt(123.395, 41.817));
+            ring.AddPoint(Pt(123.400, 41.817));
+            ring.AddPoint(Pt(123.400, 41.818));
+            FrmDrawPolygon polygon = new FrmDrawPolygon(f.MapCtl, f.Frm, f.Layer("ShenYangPolygonLayer"));
+            EditFirstFeature(polygon, "ShenYangPolygonLayer", () => { polygon.pPolygon = ring; polygon.Show(); });
         }
 
         [Fact]

@@ -46,8 +46,9 @@ namespace Collect
             if (mapControl.Map == null)
             {
                 MessageBox.Show("请添加地图信息！");
-                this.Close();
-                // Returning skips the layer loading below, which needs a map.
+                // Closed once shown: closing in the constructor would dispose the form before the
+                // caller's Show. Returning skips the layer loading below, which needs a map.
+                this.Shown += delegate { this.Close(); };
                 return;
             }
             _mDataT = Commonality.GetLayerData(mapControl, _mLayerIndex);
@@ -62,12 +63,12 @@ namespace Collect
 
         private void btnQuery_Click(object sender, EventArgs e)
         {
-            // Hidden first so the map is visible while the feature flashes.
-            this.Hide();
             // DBNull in column 0 marks a row with no stored feature, such as the trailing blank
             // row.
             if (dataGrd[this.dataGrd.CurrentCell.RowNumber, 0] != DBNull.Value)
             {
+                // Hidden first so the map is visible while the feature flashes.
+                this.Hide();
                 // The Id is parsed to Int64 so the where clause gets a plain number.
                 pFeatureCursor = Commonality.GetFeatureCursor(mapControl, _mLayerIndex, "Id = " + Convert.ToInt64(dataGrd[this.dataGrd.CurrentCell.RowNumber, 0].ToString()));
                 pFeature = pFeatureCursor.Next();
@@ -171,8 +172,13 @@ namespace Collect
                 {
                     pFeatureLayer = (IFeatureLayer)mapControl.Map.GetLayer(_mLayerIndex);
                     pFeatureClass = (IFeatureClass)pFeatureLayer.Class;
-                    pFeatureCursor = Commonality.GetFeatureCursor(mapControl, _mLayerIndex, "Id = " + Convert.ToInt64(dataGrd[this.dataGrd.CurrentCell.RowNumber, 0].ToString()));
+                    pFeatureCursor = Commonality.GetFeatureCursor(mapControl, _mLayerIndex, "Id = " + _varPointId);
                     pFeature = pFeatureCursor.Next();
+                    if (pFeature == null)
+                    {
+                        MessageBox.Show("地图上没有该数据图元！", this.Text);
+                        return;
+                    }
                     pFeature.Shape = pPointCollection as IGeometry;
                     pFeature.SetValue(1, this.txtName.Text);
                     pFeature.Save();
@@ -204,6 +210,8 @@ namespace Collect
             {
                 pFeature = null;
             }
+            // A row with a stored feature is edited by the next save; any other row makes a new one.
+            _varPointId = pFeature != null ? Convert.ToInt64(dataGrd[this.dataGrd.CurrentCell.RowNumber, 0].ToString()) : -1;
             if (pFeature != null)
             {
                 // A selected row that already has a feature offers to zoom to it before redrawing.

@@ -28,7 +28,7 @@ namespace Collect
         private DataRow _mDataR;
         /// <summary>
         /// Builds the point list for layer _mLayerIndex. With no map loaded it shows a message and
-        /// closes at once, leaving the grid empty.
+        /// closes as soon as it is shown, leaving the grid empty.
         /// </summary>
         public FrmDrawPoint(MapControl pmapControl,FrmMain mfrmMain,int layerindex)
         {
@@ -39,7 +39,9 @@ namespace Collect
             if (mapControl.Map == null)
             {
                 MessageBox.Show("请添加地图信息！");
-                this.Close();
+                // Closed once shown: closing in the constructor would dispose the form before the
+                // caller's Show.
+                this.Shown += delegate { this.Close(); };
             }
             else
             {
@@ -73,13 +75,13 @@ namespace Collect
                     mapControl.MapRefresh();
                     mapControl.Flash((pFeature.Shape), Color.Blue, 5, 500);
                 }
+                // Hidden so the map is visible; after the warning the form stays for a choice.
+                this.Hide();
             }
             else
             {
                 MessageBox.Show("请选择定位数据！", this.Text);
             }
-            // Hides on every path, including after the warning, so the map is visible again.
-            this.Hide();
         }
         //删除
         private void btnDelete_Click(object sender, EventArgs e)
@@ -173,8 +175,13 @@ namespace Collect
                 pPoint.Y = cy;
                 pFeatureLayer = (IFeatureLayer)mapControl.Map.GetLayer(_mLayerIndex);
                 pFeatureClass = (IFeatureClass)pFeatureLayer.Class;
-                pFeatureCursor = Commonality.GetFeatureCursor(mapControl, _mLayerIndex, "Id = " + Convert.ToInt64(dataGrd[dataGrd.CurrentCell.RowNumber, 0].ToString()));
+                pFeatureCursor = Commonality.GetFeatureCursor(mapControl, _mLayerIndex, "Id = " + _varPointId);
                 pFeature = pFeatureCursor.Next();
+                if (pFeature == null)
+                {
+                    MessageBox.Show("地图上没有该数据图元！", this.Text);
+                    return;
+                }
                 // A zero on either axis is taken as "no new location", so the feature keeps its
                 // old shape and only the name changes.
                 if (cx != 0 && cy != 0)
@@ -184,7 +191,7 @@ namespace Collect
                 pFeature.SetValue(1, txtName.Text);
                 pFeature.Save();
                 // Stops before the last row, the empty placeholder. Rows are matched by
-                // _varPointId, not by the grid selection used to find the feature.
+                // _varPointId, the Id the feature was found by.
                 for (int i = 0; i <= _mDataT.Rows.Count - 2; i++)
                 {
                     if (_mDataT.Rows[i][0].ToString() == _varPointId.ToString())
@@ -212,6 +219,8 @@ namespace Collect
             }
             else
                 pFeature = null;
+            // A row with a stored feature is edited by the next save; any other row makes a new one.
+            _varPointId = pFeature != null ? Convert.ToInt64(dataGrd[dataGrd.CurrentCell.RowNumber, 0].ToString()) : -1;
             if (pFeature != null)
             {
                 // Only asked when the selected row already has a feature on the map; placeholder

@@ -58,12 +58,12 @@ namespace Collect
             _mLayerIndex = layerindex;
             _mfrmMain = mfrmMain;
 
-            // Without a map there is no layer to read, so the form closes before the table is
-            // loaded.
+            // Without a map there is no layer to read, so the form closes, once shown, without
+            // loading the table; closing here would dispose it before the caller's Show.
             if (mapControl.Map == null)
             {
                 MessageBox.Show("请添加地图信息！");
-                this.Close();
+                this.Shown += delegate { this.Close(); };
                 return;
             }
 
@@ -206,10 +206,10 @@ namespace Collect
         /// </summary>
         private void btnQuery_Click(object sender, EventArgs e)
         {
-            // The form is hidden first so the map, with its zoom and flash, is in view.
-            this.Hide();
             if (dataGrd[dataGrd.CurrentCell.RowNumber, 0] != System.DBNull.Value)
             {
+                // The form is hidden first so the map, with its zoom and flash, is in view.
+                this.Hide();
                 // The cell text is parsed to Int64 so the where clause gets a plain number. A
                 // non-numeric cell throws here.
                 pFeatureCursor = Commonality.GetFeatureCursor(mapControl, _mLayerIndex, "Id = " + Convert.ToInt64(dataGrd[dataGrd.CurrentCell.RowNumber, 0].ToString()));
@@ -275,7 +275,7 @@ namespace Collect
             if (pPolygon != null)
             {
                 // -1 means a new feature that gets a fresh id. Any other value updates the feature
-                // chosen in the grid.
+                // with that id, chosen in the grid when collecting began.
                 if (_varPointId == -1)
                 {
                     // The new id comes from MaxId.txt under the application folder.
@@ -326,8 +326,13 @@ namespace Collect
                 {
                     pFeatureLayer = mapControl.Map.GetLayer(this._mLayerIndex) as IFeatureLayer;
                     pFeatureClass = pFeatureLayer.Class as IFeatureClass;
-                    pFeatureCursor = Commonality.GetFeatureCursor(mapControl, _mLayerIndex, "Id = " + Convert.ToInt64(dataGrd[dataGrd.CurrentCell.RowNumber, 0].ToString()));
+                    pFeatureCursor = Commonality.GetFeatureCursor(mapControl, _mLayerIndex, "Id = " + _varPointId);
                     pFeature = pFeatureCursor.Next();
+                    if (pFeature == null)
+                    {
+                        MessageBox.Show("地图上没有该数据图元！", this.Text);
+                        return;
+                    }
                     pFeature.Shape = pPolygon;
                     pFeature.SetValue(1, this.txtName.Text);
                     pFeature.Save();
@@ -367,6 +372,8 @@ namespace Collect
             {
                 pFeature = null;
             }
+            // A row with a stored feature is edited by the next save; any other row makes a new one.
+            _varPointId = pFeature != null ? Convert.ToInt64(dataGrd[dataGrd.CurrentCell.RowNumber, 0].ToString()) : -1;
             if (pFeature != null)
             {
                 DialogResult YesOrNo = Commonality.YesNo("该数据已定位过，是否寻址？", this.Text, MessageBoxButtons.YesNo);

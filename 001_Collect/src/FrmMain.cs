@@ -178,6 +178,7 @@ namespace Collect
         //绘制点
         private void menuDrawPoint_Click(object sender, System.EventArgs e)
         {
+            if (!IsMap()) return;
             // The layer name must match a layer in the loaded map document. GetLayerIndex returns
             // -1 when it is absent, and then no draw form opens.
             int PointLayerIndex = Cls.Commonality.GetLayerIndex(mapControl, "ShenYangPointLayer");
@@ -196,6 +197,7 @@ namespace Collect
         //绘制线
         private void menuDrawLine_Click(object sender, System.EventArgs e)
         {
+            if (!IsMap()) return;
             // Same rule as for points, with the polyline layer name.
             int LineLayerIndex = Cls.Commonality.GetLayerIndex(mapControl, "ShenYangPolylineLayer");
             if (LineLayerIndex != -1)
@@ -213,6 +215,7 @@ namespace Collect
         //绘制面
         private void menuDrawPolygon_Click(object sender, System.EventArgs e)
         {
+            if (!IsMap()) return;
             // Same rule as for points, with the polygon layer name.
             int PolygonLayerIndex = Cls.Commonality.GetLayerIndex(mapControl, "ShenYangPolygonLayer");
 
@@ -277,8 +280,9 @@ namespace Collect
             svDlg.FileName = _docName;
             if (svDlg.ShowDialog() == DialogResult.OK)
             {
-                // The text "xml" is joined straight onto the chosen file name.
-                mapControl.SaveKmd(svDlg.FileName + "xml");
+                // The chosen name takes the extension "xml", so the proposed "ShenYang.xml" stays
+                // as it is and "Doc" becomes "Doc.xml".
+                mapControl.SaveKmd(System.IO.Path.ChangeExtension(svDlg.FileName, "xml"));
             }
         }
 
@@ -304,6 +308,7 @@ namespace Collect
         //全图显示
         private void menuGlobView_Click(object sender, System.EventArgs e)
         {
+            if (!IsMap()) return;
             mapControl.Map.Envelope = mapControl.Map.FullEnvelope;
             mapControl.MapRefresh();
         }
@@ -320,6 +325,7 @@ namespace Collect
         //查询
         private void menuQuery_Click(object sender, System.EventArgs e)
         {
+            if (!IsMap()) return;
 
            
             FrmSearch pfrmSearch = new FrmSearch(mapControl);
@@ -332,6 +338,7 @@ namespace Collect
 
         private void menuStart_Click(object sender, System.EventArgs e)
         {
+            if (!IsMap()) return;
             // The scale is set before the first LocateSingle, so that first position is already
             // shown at this scale.
             mapControl.Map.MapScale = 1.2e-4;
@@ -374,6 +381,8 @@ namespace Collect
                 timerSingle.Enabled = false;
                 menuStop.Enabled = false;
                 menuStart.Enabled = true;
+                menuNavStart.Enabled = true;
+                menuNavStop.Enabled = false;
                 _varCs = 0;
             }
             else
@@ -631,6 +640,7 @@ namespace Collect
         /// </summary>
         private void menuNavStart_Click(object sender, System.EventArgs e)
         {
+            if (!IsMap()) return;
             FrmDestination frmDest = new FrmDestination(mapControl);
             frmDest.ShowDialog();
             if (Cls.Commonality.destHave == true)
@@ -670,9 +680,10 @@ namespace Collect
         private double Calc(NorteZa.Geometry.IPoint pPoint)
         {
             //计算投影坐标系的长度
-            KWG_TRANSFORM_PROJECTION(Cls.Commonality.destPoint.X, Cls.Commonality.destPoint.Y, 3, 1, ref desX, ref desY);
+            // The track and the destination hold degrees; the projection takes radians.
+            KWG_TRANSFORM_PROJECTION(Cls.Commonality.destPoint.X * Math.PI / 180, Cls.Commonality.destPoint.Y * Math.PI / 180, 3, 1, ref desX, ref desY);
 
-            KWG_TRANSFORM_PROJECTION(pPoint.X, pPoint.Y, 3, 1, ref oriX, ref oriY);
+            KWG_TRANSFORM_PROJECTION(pPoint.X * Math.PI / 180, pPoint.Y * Math.PI / 180, 3, 1, ref oriX, ref oriY);
 
             double length = Math.Sqrt(Math.Pow(desY - oriY, 2.0) + Math.Pow(desX - oriX, 2.0));
             return length;

@@ -530,12 +530,12 @@ BOOL SetMapProjection(int p) { Map *m = cur_map(); if (!m) return 0; m->proj = p
 int GetMapProjection(void) { Map *m = cur_map(); return m ? m->proj : 0; }
 
 /* Metres through KWG_TRANSFORM_PROJECTION when a system and projection are given (points in
-   degrees), else the plane distance in map units. */
+   degrees, handed on in radians), else the plane distance in map units. */
 static double distance(int cs, int proj, POINTD a, POINTD b)
 {
     double ax, ay, bx, by;
-    if (cs && proj && KWG_TRANSFORM_PROJECTION(a.X, a.Y, cs, proj, &ax, &ay) &&
-        KWG_TRANSFORM_PROJECTION(b.X, b.Y, cs, proj, &bx, &by))
+    if (cs && proj && KWG_TRANSFORM_PROJECTION(a.X * DEG, a.Y * DEG, cs, proj, &ax, &ay) &&
+        KWG_TRANSFORM_PROJECTION(b.X * DEG, b.Y * DEG, cs, proj, &bx, &by))
         return hypot(bx - ax, by - ay);
     return hypot(b.X - a.X, b.Y - a.Y);
 }
@@ -968,7 +968,8 @@ static int hit_point(int type, const Geom *g, const Probe *q)
     return c == 5 && in_rings(q->x, q->y, g);
 }
 
-/* Point probe in metres: the record's points projected as KWG_TRANSFORM_PROJECTION(cs, proj). */
+/* Point probe in metres: the record's points, in degrees, projected as
+   KWG_TRANSFORM_PROJECTION(cs, proj). */
 static int hit_point_m(int type, const Geom *g, const Probe *q)
 {
     Geom pg = *g;
@@ -976,7 +977,7 @@ static int hit_point_m(int type, const Geom *g, const Probe *q)
     pg.x = malloc((g->npts + 1) * sizeof(double));
     pg.y = malloc((g->npts + 1) * sizeof(double));
     for (i = 0; i < g->npts; i++)
-        KWG_TRANSFORM_PROJECTION(g->x[i], g->y[i], q->cs, q->proj, &pg.x[i], &pg.y[i]);
+        KWG_TRANSFORM_PROJECTION(g->x[i] * DEG, g->y[i] * DEG, q->cs, q->proj, &pg.x[i], &pg.y[i]);
     k = hit_point(type, &pg, q);
     free(pg.x);
     free(pg.y);
@@ -1079,7 +1080,7 @@ BOOL SearchByPointD(int cs, int proj, POINTD pt, double distance, char *psql, in
     Probe q = { pt.X, pt.Y, distance, NULL, 0, cs, proj };
     if (!cs || !proj)
         q.cs = m && m->proj ? 3 : 0, q.proj = m ? m->proj : 0;
-    if (q.cs && q.proj && KWG_TRANSFORM_PROJECTION(pt.X, pt.Y, q.cs, q.proj, &q.x, &q.y))
+    if (q.cs && q.proj && KWG_TRANSFORM_PROJECTION(pt.X * DEG, pt.Y * DEG, q.cs, q.proj, &q.x, &q.y))
         return search(psql, hit_point_m, &q, count);
     return search(psql, hit_point, &q, count);
 }

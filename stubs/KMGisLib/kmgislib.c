@@ -81,7 +81,7 @@ int segs_cross(double ax, double ay, double bx, double by, double cx, double cy,
     return KWGIntersection(a, b, c, d, &p);
 }
 
-/* Longitude/latitude in degrees to projected metres, x east and y north: system 1 Beijing 1954,
+/* Longitude/latitude in radians to projected metres, x east and y north: system 1 Beijing 1954,
    2 Xi'an 1980, 3 WGS84; projection 1 Gauss-Krüger, 2 UTM, in the 6-degree zone of lon (false
    easting 500000, no zone prefix). */
 BOOL KWG_TRANSFORM_PROJECTION(double lon, double lat, int sys, int projection, double *x, double *y)
@@ -90,7 +90,7 @@ BOOL KWG_TRANSFORM_PROJECTION(double lon, double lat, int sys, int projection, d
     static char last[160];
     static PJ *pj;
     char def[160];
-    int zone = (int)floor((lon + 180) / 6) + 1;
+    int zone = (int)floor((proj_todeg(lon) + 180) / 6) + 1;
     PJ_COORD c;
     if (sys < 1 || sys > 3 || projection < 1 || projection > 2)
         return 0;
@@ -104,7 +104,7 @@ BOOL KWG_TRANSFORM_PROJECTION(double lon, double lat, int sys, int projection, d
         if (!(pj = proj_create(PJ_DEFAULT_CTX, def)))
             return 0;
     }
-    c = proj_trans(pj, PJ_FWD, proj_coord(proj_torad(lon), proj_torad(lat), 0, 0));
+    c = proj_trans(pj, PJ_FWD, proj_coord(lon, lat, 0, 0));
     if (c.xy.x == HUGE_VAL)
         return 0;
     *x = c.xy.x;

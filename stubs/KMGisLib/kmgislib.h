@@ -50,6 +50,7 @@ double seg_dist(double px, double py, double ax, double ay, double bx, double by
 int in_rings(double px, double py, const Geom *g);
 int segs_cross(double ax, double ay, double bx, double by, double cx, double cy, double dx, double dy);
 BOOL KWG_TRANSFORM_PROJECTION(double lon, double lat, int sys, int projection, double *x, double *y);
+#define DEG (M_PI / 180) /* radians in a degree */
 
 /* engine.c */
 Map *cur_map(void);

@@ -35,12 +35,13 @@ namespace Collect.Cls
             if (mData != null)
             {
                 // Matches on the column's string form, so a numeric id must be passed as its text.
-                // A null table is ignored.
+                // A null table is ignored. After a removal the same index holds the next row.
                 for (int i = 0; i <= mData.Rows.Count - 1; i++)
                 {
                     if (mData.Rows[i][varCol].ToString() == varId)
                     {
                         mData.Rows.RemoveAt(i);
+                        i--;
                     }
                 }
             }
@@ -151,6 +152,7 @@ namespace Collect.Cls
                     // An empty file leaves outid at 0, and 0 is written.
                     outid = Convert.ToInt64(mytemp.ToString()) + 1;
                 }
+                myR.Close();
 
                 StreamWriter sw = new StreamWriter(strfilepath, false, System.Text.Encoding.Default);
                 sw.Write(outid);

@@ -80,10 +80,9 @@ namespace Collect.Cls
                 // hidden.
                 if (Commonality.strQueryLayerName == "")
                     continue;
-                // A substring test: a layer whose name appears anywhere in strQueryLayerName
-                // matches, so a name that is part of a longer listed name matches too, and an
-                // empty layer name always matches.
-                if (Map.Map.GetLayer(i).Visible == true && Commonality.strQueryLayerName.IndexOf(Map.Map.GetLayer(i).Name) > -1)
+                // Only the visible layer named strQueryLayerName is queried, the layer that the
+                // query and destination forms list.
+                if (Map.Map.GetLayer(i).Visible == true && Commonality.strQueryLayerName == Map.Map.GetLayer(i).Name)
                 {
                     pFeatureClass = (IFeatureClass)Map.Map.GetLayer(i).Class;
                     pFeatureCursor = pFeatureClass.Search(pSpatialFilter);

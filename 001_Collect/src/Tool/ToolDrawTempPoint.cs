@@ -25,7 +25,9 @@ namespace Collect.Tool
         protected override void OnMouseDown(object sender, MouseEventArgs e)
         {
             pPoint = this.Map.PointToMapPoint(e.X, e.Y);
-            Map.DrawPoint(new Pen(Color.Red), new SolidBrush(Color.Blue), pPoint.X, pPoint.Y, 3);
+            using (Pen pen = new Pen(Color.Red))
+            using (SolidBrush brush = new SolidBrush(Color.Blue))
+                Map.DrawPoint(pen, brush, pPoint.X, pPoint.Y, 3);
             // The coordinates are stored on the form before Show, so the form can read them when
             // it appears.
             _mfrmbase.cx = pPoint.X;

@@ -85,10 +85,11 @@ namespace Collect.Tool
 		protected virtual void BtnOkClick(object sender, EventArgs e)
 		{
 			// The form keeps this instance. The field then gets a new polygon so that later taps
-			// cannot change the confirmed shape.
+			// cannot change the confirmed shape, and the next tap starts a new outline.
 			_tempFrm.pPolygon = this.pPolygon;
 			this._panel.Visible = false;
 			pPolygon = new PolygonClass();
+			point = Point.Empty;
 			_tempFrm.Show();
 		}
 

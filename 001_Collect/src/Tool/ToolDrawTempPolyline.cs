@@ -83,8 +83,9 @@ namespace Collect.Tool
             _tempFrm.pPointCollection = pPointCollection;
             _panel.Visible = false;
             // A new collection is made after handing over, so later taps never change the one
-            // FrmDrawLine now holds.
+            // FrmDrawLine now holds, and the next tap starts a new line.
             pPointCollection = new PolylineClass(); //初始化
+            point = Point.Empty;
             _tempFrm.Show();
         }
         protected virtual void BtnCanelClick(object sender, EventArgs e)
