@@ -96,7 +96,7 @@ namespace NorteZa.Carto
         {
             Ini(Class);
             // DataIndex -1 marks a feature not yet in the layer, so Save adds a new record instead
-            // of updating one.
+            // of updating one; the added record's index then takes its place.
             DataIndex = -1;
             for (int i = 0; i < Class.Fields.FieldCount; i++)
             {
@@ -296,7 +296,7 @@ namespace NorteZa.Carto
                 else
                 {
                     VC.AddGeometry(0, 0, null, 0, null, null);
-                    VC.AddNewRecordIntoLayer();
+                    if (VC.AddNewRecordIntoLayer() && VC.GetFeatureLayerRecordCount(ref DataIndex)) DataIndex--;
                 }
                 return;
             }
@@ -321,7 +321,7 @@ namespace NorteZa.Carto
                 }
                 else if(VC.AddGeometry(nLayerType, 1, aiParts, 1, aX, aY))
                 {
-                   VC.AddNewRecordIntoLayer();
+                   if (VC.AddNewRecordIntoLayer() && VC.GetFeatureLayerRecordCount(ref DataIndex)) DataIndex--;
                 }
             }
             else//不是点类型
@@ -335,7 +335,7 @@ namespace NorteZa.Carto
                     }
                     else
                     {
-                        VC.AddNewRecordIntoLayer();
+                        if (VC.AddNewRecordIntoLayer() && VC.GetFeatureLayerRecordCount(ref DataIndex)) DataIndex--;
                     }
                     return;
                 }
@@ -378,7 +378,7 @@ namespace NorteZa.Carto
 	            else
 	            {
 		            VC.AddGeometry(nLayerType, pTempCollection.GeometryCount, aiParts, numPoints, aX, aY);
-                    VC.AddNewRecordIntoLayer();
+                    if (VC.AddNewRecordIntoLayer() && VC.GetFeatureLayerRecordCount(ref DataIndex)) DataIndex--;
 	            }
             }
             #endregion
