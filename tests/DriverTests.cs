@@ -15,10 +15,10 @@ namespace Collect.Tests
     {
         static readonly string[] ShenYangLayers = { "ShenYangPolygonLayer", "ShenYangPolylineLayer", "ShenYangPointLayer", "StationS" };
 
-        // A fresh copy of the shipped 001_Collect/Map folder, so edits never touch the data.
+        // A fresh copy of the shipped Collect/Map folder, so edits never touch the data.
         static string CopyMap()
         {
-            string src = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_Collect/Map"));
+            string src = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../Collect/Map"));
             string dir = Path.Combine(Path.GetTempPath(), "DriverTests" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             foreach (string f in Directory.GetFiles(src))

@@ -23,7 +23,7 @@ namespace Collect.Tests
             MapControl mc = new MapControl();
             mc.Size = new Size(400, 300);
             mc.Map = new Map("MapControlsTests" + (++maps));
-            mc.FromKmd(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_Collect/Map/ShenYang.xml")));
+            mc.FromKmd(Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../Collect/Map/ShenYang.xml")));
             mc.MapRefresh();
             return mc;
         }
