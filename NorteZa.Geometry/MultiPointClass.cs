@@ -99,8 +99,7 @@ namespace NorteZa.Geometry
         }
         IGeometry IGeometryCollection.GetGeometry(int Index)
         {
-            IGeometry geo = this.geoList[Index];
-            return geo;
+            return this.geoList[Index];
         }
         /// <summary>
         /// Count past the end throws ArgumentException; removing index 0 drops the self entry.
@@ -113,8 +112,7 @@ namespace NorteZa.Geometry
         {
             get
             {
-                int nCount=this.geoList.Count; 
-                return nCount;
+                return this.geoList.Count;
             }
         }
     }

@@ -68,8 +68,7 @@ namespace NorteZa.Geometry
         }
         IPoint IPointCollection.GetPoint(int Index)
         {
-            IPoint geo = this.ptList[Index];
-            return geo;
+            return this.ptList[Index];
         }
         void IPointCollection.RemovePoint(int Index, int Count)
         {
@@ -79,8 +78,7 @@ namespace NorteZa.Geometry
         {
             get
             {
-                int nCount = this.ptList.Count;
-                return nCount;
+                return this.ptList.Count;
             }
         }
         void IGeometryCollection.AddGeometry(IGeometry Geo)
@@ -99,8 +97,7 @@ namespace NorteZa.Geometry
         }
         IGeometry IGeometryCollection.GetGeometry(int Index)
         {
-            IGeometry geo = this.geoList[Index];
-            return geo;
+            return this.geoList[Index];
         }
         void IGeometryCollection.RemoveGeometry(int Index, int Count)
         {
@@ -110,8 +107,7 @@ namespace NorteZa.Geometry
         {
             get
             {
-                int nCount = this.geoList.Count;
-                return nCount;
+                return this.geoList.Count;
             }
         }
 

@@ -39,8 +39,7 @@ namespace NorteZa.Geometry
         }
         IPoint IPointCollection.GetPoint(int Index)
         {
-            IPoint geo = this.ptList[Index];
-            return geo;
+            return this.ptList[Index];
         }
         void IPointCollection.RemovePoint(int Index, int Count)
         {
@@ -50,8 +49,7 @@ namespace NorteZa.Geometry
         {
             get
             {
-                int nCount = this.ptList.Count;
-                return nCount;
+                return this.ptList.Count;
             }
         }
         void IGeometryCollection.AddGeometry(IGeometry Geo)
@@ -68,8 +66,7 @@ namespace NorteZa.Geometry
         }
         IGeometry IGeometryCollection.GetGeometry(int Index)
         {
-            IGeometry geo = this.geoList[Index];
-            return geo;
+            return this.geoList[Index];
         }
         void IGeometryCollection.RemoveGeometry(int Index, int Count)
         {
@@ -79,8 +76,7 @@ namespace NorteZa.Geometry
         {
             get
             {
-                int nCount = this.geoList.Count;
-                return nCount;
+                return this.geoList.Count;
             }
         }
 
