@@ -1,17 +1,18 @@
+using NorteZa.Carto;
+
 namespace NorteZa.Driver
 {
-    using NorteZa.Carto;
-    using NorteZa.Geometry;
 
     /// <summary>
-    /// Data factory opens a class by its name.
+    /// This interface defines the behavior of data handling operations that open data classes by name.
     /// </summary>
     public interface IDataFactory
     {
         /// <summary>
-        /// Returns the class for Name.
+        /// Opens the data class with the given name.
         /// </summary>
+        /// <param name="Name">The name of the data class to open.</param>
+        /// <returns>The opened data class.</returns>
         IClass Open(string Name);
     }
-
 }

@@ -1,38 +1,43 @@
+using System.IO;
+
 namespace NorteZa.Driver.Shape
 {
-    using NorteZa.Carto;
-    using NorteZa.Geometry;
-
     /// <summary>
-    /// ShapeDataFactory is DataFactory used to ShapeFeatureClass
+    /// Creates data classes for shapefiles found under a given path.
     /// </summary>
     public class ShapeDataFactory : IDataFactory
     {
+        /// <summary>
+        /// The path to use to open individual shapefiles.
+        /// </summary>
         private string _Path;
-
+        /// <summary>
+        /// Creates a new instance of ShapeDataFactory
+        /// </summary>
         public ShapeDataFactory(string Path)
         {
             _Path = Path;
-            // Ensures a leading backslash, so "data" becomes "\data"; an empty Path throws.
-            if (_Path.Substring(0, 1) != "\\")
-            {
-                _Path = "\\" + _Path;
-            }
+            // Makes the stored path always start with a backslash, so "data" becomes "\data". An
+            // empty Path throws here, because Substring(0, 1) needs at least one character.
+            if (_Path.Substring(0, 1) != @"\") _Path = @"\" + _Path;
         }
 
         #region IDataFactory Members
 
         /// <summary>
-        /// Callable only through IDataFactory; the geometry type is left unset until the layer is
-        /// added to a map.
+        /// Returns an instance of a data class based on the file name that doesn't include
+        /// any slashes or backslashes.  
         /// </summary>
-        IClass IDataFactory.Open(string Name)
+        /// <param name="Name">The name of the class to open.</param>
+        NorteZa.Carto.IClass IDataFactory.Open(string Name)
         {
-            //Open Feature Class
-            IFeatureClass Result = new ShapeFeatureClassClass(_Path, Name, GeometryType.NotGeometry);
-            return Result;
+            // The geometry type is left Unspecified, since only the folder and file name are known
+            // at this point.
+            NorteZa.Carto.IFeatureClass fs = new ShapeFeatureClassClass(_Path, Name, Geometry.GeometryType.NotGeometry);
+            return fs;
         }
-
         #endregion
+
+   
     }
 }
