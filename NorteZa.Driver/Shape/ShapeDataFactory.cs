@@ -31,10 +31,9 @@ namespace NorteZa.Driver.Shape
         /// <param name="Name">The name of the class to open.</param>
         NorteZa.Carto.IClass IDataFactory.Open(string Name)
         {
-            // The geometry type is left Unspecified, since only the folder and file name are known
+            // The geometry type is left NotGeometry, since only the folder and file name are known
             // at this point.
-            NorteZa.Carto.IFeatureClass fs = new ShapeFeatureClassClass(_Path, Name, Geometry.GeometryType.NotGeometry);
-            return fs;
+            return new ShapeFeatureClassClass(_Path, Name, Geometry.GeometryType.NotGeometry);
         }
         #endregion
 
