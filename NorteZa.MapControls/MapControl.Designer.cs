@@ -146,9 +146,7 @@ namespace NorteZa.MapControls
 
         public void DrawLine(Pen pen, IPoint[] pts)
         {
-            Point[] pt = new Point[pts.Length];
-            pt = this.MapToScreen(pts);
-            this.DrawLine(pen, pt);
+            this.DrawLine(pen, this.MapToScreen(pts));
         }//按地图真实地理坐标绘制线
 
         public void DrawPolygon(Pen pen, Brush brush, Point[] pts)
@@ -240,13 +238,13 @@ namespace NorteZa.MapControls
             g.Dispose();
         }
 
-        public void Flash(List<IFeature> cur, Color color, int count, int val)
+        public void Flash(List<IFeature> features, Color color, int count, int val)
         {
             Bitmap bmp = new Bitmap(this.picMap.Image);
             Graphics g = Graphics.FromImage(bmp);
 
 
-            foreach (IFeature fea in cur)
+            foreach (IFeature fea in features)
             {
                 IGeometry geo;
                 geo = fea.Shape;

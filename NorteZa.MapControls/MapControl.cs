@@ -33,7 +33,7 @@ namespace NorteZa.MapControls
         /// </summary>
         private ITool _CurTool;
         /// <summary>
-        /// Position of the current view in lsitEnvelope, from 0 to Count - 1 when the list is not
+        /// Position of the current view in listEnvelope, from 0 to Count - 1 when the list is not
         /// empty.
         /// </summary>
         internal int GoToIndex = 0;
@@ -41,7 +41,7 @@ namespace NorteZa.MapControls
         /// View history for back and forward. MapRefresh seeds it with the first envelope and
         /// appends on each envelope change.
         /// </summary>
-        internal List<IEnvelope> lsitEnvelope = new List<IEnvelope>();
+        internal List<IEnvelope> listEnvelope = new List<IEnvelope>();
         /// <summary>
         /// Screen point of the last mouse press on picMap, set after tools have handled MouseDown.
         /// </summary>
@@ -143,7 +143,7 @@ namespace NorteZa.MapControls
             InitializeComponent();
             this._Map = null;
             this._CurTool = null;
-            lsitEnvelope = new List<IEnvelope>();
+            listEnvelope = new List<IEnvelope>();
             GoToIndex = 0;
 
             StaPt = new Point();
@@ -201,30 +201,30 @@ namespace NorteZa.MapControls
                     
                     // The first refresh records the starting view, so back always has an entry to
                     // return to.
-                    if (this.lsitEnvelope.Count == 0)
+                    if (this.listEnvelope.Count == 0)
                     {
-                        this.lsitEnvelope.Add(Map.Envelope);
+                        this.listEnvelope.Add(Map.Envelope);
                     }
 
                     if (Map.EnvelopeUpdate)
                     {
                         // If a new view arrives after stepping back, the forward entries are
                         // dropped, so back from it leads to the view it was reached from.
-                        if (this.GoToIndex != this.lsitEnvelope.Count - 1)
+                        if (this.GoToIndex != this.listEnvelope.Count - 1)
                         {
-                            this.lsitEnvelope.RemoveRange(this.GoToIndex + 1, this.lsitEnvelope.Count - this.GoToIndex - 1);
+                            this.listEnvelope.RemoveRange(this.GoToIndex + 1, this.listEnvelope.Count - this.GoToIndex - 1);
                         }
-                        this.lsitEnvelope.Add(Map.Envelope);
+                        this.listEnvelope.Add(Map.Envelope);
                         // New views always become the last entry, which makes forward a no-op
                         // until the user steps back.
-                        this.GoToIndex = this.lsitEnvelope.Count - 1;
+                        this.GoToIndex = this.listEnvelope.Count - 1;
 
                         // Clearing the flag stops the same envelope from being pushed again on
                         // later refreshes.
                         Map.EnvelopeUpdate = false;
                     }
 
-                    this.picMap.Image = (Image)Map.ReDraw();
+                    this.picMap.Image = Map.ReDraw();
                     Cursor.Current = Cursors.Default;
 
                     this._IsMapRefresh = false;
@@ -243,8 +243,7 @@ namespace NorteZa.MapControls
         public void FromKmd(string file)
         {
             this.ActivateMap(_Map);
-            StringBuilder fname = new StringBuilder(file);
-            if (MapControl.FromKmd(fname))
+            if (MapControl.FromKmd(new StringBuilder(file)))
             {
                 int count=0;
                 if (MapControl.GetLayerCount(ref count))
@@ -256,17 +255,17 @@ namespace NorteZa.MapControls
                         MapControl.SelecteFeatureLayer(i);
                         StringBuilder name=new StringBuilder(256);
                         MapControl.GetFeatureLayerName(name);
-                        String name1=name.ToString();
+                        String layerPath=name.ToString();
                         // The native layer name is expected to be a full path without extension.
                         // With no '\\', index is -1 and Substring(0, -1) throws.
-                        int index=name1.LastIndexOf('\\');
-                        String filePath = name1.Substring(0,index);
+                        int index=layerPath.LastIndexOf('\\');
+                        String filePath = layerPath.Substring(0,index);
                         // Example: "C:\\data\\roads" becomes folder "C:\\data" and file
                         // "roads.shp".
-                        String fileName = name1.Substring(index+1,name1.Length-index-1)+".shp";
+                        String fileName = layerPath.Substring(index+1,layerPath.Length-index-1)+".shp";
                         IDataFactory df=new ShapeDataFactory(filePath);
                         IFeatureLayer fpl = new FeatureLayerClass((IFeatureClass)(df.Open(fileName)));
-                        _Map.AddLayer((ILayer)fpl);                        
+                        _Map.AddLayer(fpl);                        
                     }
                 }
             }
@@ -277,8 +276,7 @@ namespace NorteZa.MapControls
         public bool SaveKmd(string file)
         {
             if (!this.ActivateMap(_Map)) return false;
-            StringBuilder fname = new StringBuilder(file);
-            return MapControl.SaveKmd(fname);
+            return MapControl.SaveKmd(new StringBuilder(file));
         }
         public Map Map
         {
@@ -306,19 +304,19 @@ namespace NorteZa.MapControls
             }
             // Goes through Map.Envelope and ReDraw directly instead of MapRefresh, so stepping
             // through history never adds entries.
-            Map.Envelope = this.lsitEnvelope[this.GoToIndex];
-            picMap.Image = (Image)Map.ReDraw();
+            Map.Envelope = this.listEnvelope[this.GoToIndex];
+            picMap.Image = Map.ReDraw();
             picMap.Refresh();
         }
 
         internal void AfterView()
         {
             // Moves forward only when a later view exists; otherwise nothing is redrawn.
-            if (this.GoToIndex + 1 <= this.lsitEnvelope.Count - 1)
+            if (this.GoToIndex + 1 <= this.listEnvelope.Count - 1)
             {
                 this.GoToIndex++;
-                Map.Envelope = this.lsitEnvelope[this.GoToIndex];
-                picMap.Image = (Image)Map.ReDraw();
+                Map.Envelope = this.listEnvelope[this.GoToIndex];
+                picMap.Image = Map.ReDraw();
                 picMap.Refresh();
             }
         }

@@ -34,7 +34,7 @@ namespace NorteZa.MapControls.Tools
                             FeatureLayerClass((IFeatureClass)(df.Open(fileName.Substring(pos, fileName.Length - pos))));
 
 
-                        Map.Map.AddLayer((ILayer)fpl);                        
+                        Map.Map.AddLayer(fpl);                        
                         // Refresh shows the new layer without changing the envelope history,
                         // unless the map has flagged an envelope update.
                         Map.MapRefresh();
