@@ -166,9 +166,9 @@ namespace NorteZa.MapControls {
         private void SetMainColor(Color color) {
             // Setting the sliders first raises TrkValue, which already updates the text boxes and
             // the preview. The lines below repeat those values.
-            trkMainRed.Value = Convert.ToInt32(color.R.ToString());
-            trkMainLime.Value = Convert.ToInt32(color.G.ToString());
-            trkMainBlue.Value = Convert.ToInt32(color.B.ToString());
+            trkMainRed.Value = color.R;
+            trkMainLime.Value = color.G;
+            trkMainBlue.Value = color.B;
 
             txtMainRed.Text = color.R.ToString();
             txtMainLime.Text = color.G.ToString();
@@ -183,9 +183,9 @@ namespace NorteZa.MapControls {
         /// </summary>
         /// <param name="color"></param>
         private void SetLineColor(Color color) {
-            trkLineRed.Value = Convert.ToInt32(color.R.ToString());
-            trkLineLime.Value = Convert.ToInt32(color.G.ToString());
-            trkLineBlue.Value = Convert.ToInt32(color.B.ToString());
+            trkLineRed.Value = color.R;
+            trkLineLime.Value = color.G;
+            trkLineBlue.Value = color.B;
 
             txtLineRed.Text = color.R.ToString();
             txtLineLime.Text = color.G.ToString();

@@ -8,7 +8,7 @@ namespace NorteZa.MapControls
 {
     public partial class ToolboxControl : UserControl
     {
-        struct MeTool
+        struct ToolItem
         {
             public object Cmd;
             public string Caption;
@@ -42,12 +42,12 @@ namespace NorteZa.MapControls
         /// <summary>
         /// 保存命令实体的集合
         /// </summary>
-        private List<MeTool> listTool;
+        private List<ToolItem> listTool;
 
         public ToolboxControl()
         {
             InitializeComponent();
-            listTool = new List<MeTool>();
+            listTool = new List<ToolItem>();
             picSelected = null;
             _Collapse = false;
             width = 0;
@@ -55,7 +55,7 @@ namespace NorteZa.MapControls
 
         public void AddTool(ITool Cmd, string Caption, System.Drawing.Image Img,System.Drawing.Image SelectedImg)
         {
-            MeTool tl;
+            ToolItem tl;
             tl.Cmd = Cmd;
             tl.Caption = Caption;
             tl.Img = Img;
@@ -66,7 +66,7 @@ namespace NorteZa.MapControls
 
         public void AddTool(ICommand Cmd, string Caption, System.Drawing.Image Img, System.Drawing.Image SelectedImg)
         {
-            MeTool tl;
+            ToolItem tl;
             tl.Cmd = Cmd; ;
             tl.Caption = Caption;
             tl.Img = Img;
@@ -79,15 +79,14 @@ namespace NorteZa.MapControls
         /// 通过工具栏命令对象创建PictureBox
         /// </summary>
         /// <param name="tl"></param>
-        private void CreatePic(MeTool tl,int Index)
+        private void CreatePic(ToolItem tl,int Index)
         {
             //如果PicShowCount没有初始化，就根据Panel的宽度来计算
             if (PicShowCount == -1)
             {
                 // Integer division computed once, so the panel width at the first ShowTools fixes
                 // the visible count; 100 px gives 4.
-                double count = (panMain.Width / 24);
-                this.PicShowCount = Convert.ToInt32(count.ToString().Split('.')[0]);
+                this.PicShowCount = panMain.Width / 24;
 
             }
             PictureBox picture = new PictureBox();
@@ -122,7 +121,7 @@ namespace NorteZa.MapControls
         {
             PictureBox sd = (PictureBox)sender;
 
-            MeTool tool = listTool[Convert.ToInt32(sd.Name.ToString().Substring(3))];
+            ToolItem tool = listTool[Convert.ToInt32(sd.Name.Substring(3))];
             //选择状态颜色置闪后再复原
             sd.Image = tool.SelectedImg;
             // Paint the highlighted image before the command runs; the normal image is put back
@@ -144,7 +143,7 @@ namespace NorteZa.MapControls
                 //放弃之前工具的选择
                 if (picSelected != null && picSelected != sd)
                 {
-                    MeTool t = listTool[Convert.ToInt32(picSelected.Name.ToString().Substring(3))];
+                    ToolItem t = listTool[Convert.ToInt32(picSelected.Name.Substring(3))];
                     picSelected.Image = t.Img;
                     sd.Refresh();
                 }
@@ -153,7 +152,7 @@ namespace NorteZa.MapControls
                 t1.OnCreate(this.Map);
                 this.Map.CurTool = t1;
                 // The chosen tool stays highlighted until another tool is picked.
-                picSelected = (PictureBox)sender;
+                picSelected = sd;
             }
         }
 
