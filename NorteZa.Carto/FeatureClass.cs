@@ -146,10 +146,10 @@ namespace NorteZa.Carto
                 {
                     POINTD p = new POINTD();
                     VC.GetGeometryPoint(i, 0, ref p);
-                    IPoint tART = new PointClass();
-                    tART.X = p.X;
-                    tART.Y = p.Y;
-                    newGeometryCollect.AddGeometry(tART);
+                    IPoint point = new PointClass();
+                    point.X = p.X;
+                    point.Y = p.Y;
+                    newGeometryCollect.AddGeometry(point);
                 }
                 else
                 {
@@ -310,22 +310,22 @@ namespace NorteZa.Carto
             #region 更新几何要素
             {
             IGeometryCollection geoCol = (IGeometryCollection)this._Shape;//几何要素集合(用作转换)
-            int[] parts1 = null;//存储每个部分下索引点
+            int[] partOffsets = null;//存储每个部分下索引点
             //1.处理部分信息
-            parts1 = new int[geoCol.GeometryCount];
-            // parts1 holds each part's start offset in the flat coordinate arrays. For example,
-            // parts of 3 and 4 points give parts1 {0, 3}, nPart 7, and xs and ys of length 7.
-            int nPart = 0;
+            partOffsets = new int[geoCol.GeometryCount];
+            // partOffsets holds each part's start offset in the flat coordinate arrays. For example,
+            // parts of 3 and 4 points give partOffsets {0, 3}, pointCount 7, and xs and ys of length 7.
+            int pointCount = 0;
             for (int part = 0; part < geoCol.GeometryCount; part++)
             {
                 IPointCollection ptCol = (IPointCollection)geoCol.GetGeometry(part);//点集合(用作转换)
-                parts1[part] = nPart;
-                nPart += ptCol.PointCount;
+                partOffsets[part] = pointCount;
+                pointCount += ptCol.PointCount;
             }
             //2.处理几何点信息
-            double[] xs = new double[nPart];
-            double[] ys = new double[nPart];
-            // Coordinates are copied part by part in the same order, so the offsets in parts1 line
+            double[] xs = new double[pointCount];
+            double[] ys = new double[pointCount];
+            // Coordinates are copied part by part in the same order, so the offsets in partOffsets line
             // up with xs and ys.
             int k = 0;
             for (int part = 0; part < geoCol.GeometryCount; part++)
@@ -342,13 +342,13 @@ namespace NorteZa.Carto
             if (this.DataIndex != -1)
             {
                 VC.UpdateGeometry(this.DataIndex, nLayerType, geoCol.GeometryCount,
-                      parts1, nPart, xs, ys);
+                      partOffsets, pointCount, xs, ys);
                 VC.UpdateRecordByNewRecord(this.DataIndex);
                 return;
             }
             else
             {
-                VC.AddGeometry(nLayerType, geoCol.GeometryCount, parts1, nPart, xs, ys);
+                VC.AddGeometry(nLayerType, geoCol.GeometryCount, partOffsets, pointCount, xs, ys);
                 if (VC.AddNewRecordIntoLayer() && VC.GetFeatureLayerRecordCount(ref DataIndex)) DataIndex--;
             }
             }

@@ -58,10 +58,10 @@ namespace NorteZa.Carto
                     //点
                     case GeometryType.Point:
                         {
-                            IPoint TART = (IPoint)SpatialFilter.Geometry;
+                            IPoint point = (IPoint)SpatialFilter.Geometry;
                             POINTD p = new POINTD();
-                            p.X = TART.X;
-                            p.Y = TART.Y;
+                            p.X = point.X;
+                            p.Y = point.Y;
                             if (SpatialFilter.QType == QueryType.Pixel)
                             {
                                 // Convert.ToInt32 rounds the buffer to the nearest integer, with
@@ -112,17 +112,17 @@ namespace NorteZa.Carto
                     //面
                     case GeometryType.Polygon:
                         {
-                            IPolygon TART = (IPolygon)SpatialFilter.Geometry;
+                            IPolygon polygon = (IPolygon)SpatialFilter.Geometry;
                             // The vertices are copied into one contiguous array and the first
                             // element is passed by ref, so the engine reads PointCount entries.
                             // The polygon needs at least one point.
-                            POINTD[] p = new POINTD[TART.PointCount];
-                            for (int i = 0; i < TART.PointCount; i++)
+                            POINTD[] p = new POINTD[polygon.PointCount];
+                            for (int i = 0; i < polygon.PointCount; i++)
                             {
-                                p[i].X = TART.GetPoint(i).X;
-                                p[i].Y = TART.GetPoint(i).Y;
+                                p[i].X = polygon.GetPoint(i).X;
+                                p[i].Y = polygon.GetPoint(i).Y;
                             }
-                            VC.SearchByPolygon(ref p[0], TART.PointCount,
+                            VC.SearchByPolygon(ref p[0], polygon.PointCount,
                                   SpatialFilter.WhereClause, ref SearchCount);
                             SearchIds = new int[SearchCount];
                             for (int i = 0; i < SearchCount; i++)
@@ -141,7 +141,7 @@ namespace NorteZa.Carto
 
         IFeature IFeatureCursor.Next()
         {
-            IFeature TART = null;
+            IFeature feature = null;
             if (this.DataRecIndex >= 0)
             {
                 int nActualIndex = -1;
@@ -157,10 +157,10 @@ namespace NorteZa.Carto
                 }
                 // Each call creates a new feature that reads its values and geometry from the
                 // engine.
-                TART = new FeatureClass((IFeatureClass)this._Class, nActualIndex);
+                feature = new FeatureClass((IFeatureClass)this._Class, nActualIndex);
                 this.DataRecIndex--;
             }
-            return TART;
+            return feature;
         }
         /// <summary>
         /// Rewinds to the last match without searching again.

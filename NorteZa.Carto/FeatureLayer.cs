@@ -40,7 +40,7 @@ namespace NorteZa.Carto
         bool IPointStyle.FromSystemStyle(int nId)
         {
 			// The style is activated first; the system style is set only if activation succeeded.
-			return VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue) && VC.SetFeatureStylePointSystemStyle(nId);
+			return VCToNetUpgrade.ActivateStyle(_Render, _GroupValue) && VC.SetFeatureStylePointSystemStyle(nId);
         }
     }
 
@@ -75,7 +75,7 @@ namespace NorteZa.Carto
 
         bool IPolylineStyle.FromSystemStyle(int nId)
         {
-			return VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue) && VC.SetFeatureStyleLineSystemStyle(nId);
+			return VCToNetUpgrade.ActivateStyle(_Render, _GroupValue) && VC.SetFeatureStyleLineSystemStyle(nId);
         }
 
         int IPolylineStyle.LineSymbolCount
@@ -83,7 +83,7 @@ namespace NorteZa.Carto
             get
             {
                 // Returns 0 when the style cannot be activated.
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                         int nCount = 0;
                         VC.GetFeatureStyleLineStyleSymbolCount(ref nCount);
@@ -95,7 +95,7 @@ namespace NorteZa.Carto
 
         int IPolylineStyle.GetLineSymbolWidth(int nSymbol)
         {
-            if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+            if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
             {
                     int nWidth = 0;
                     VC.GetFeatureStyleLineStyleSymbolWidth(nSymbol, ref nWidth);
@@ -107,7 +107,7 @@ namespace NorteZa.Carto
 
         void IPolylineStyle.SetLineSymbolWidth(int nSymbol, int nWidth)
         {
-            if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+            if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
             {
                     // Does nothing when the style cannot be activated.
                     VC.SetFeatureStyleLineStyleSymbolWidth(nSymbol, nWidth);                
@@ -116,7 +116,7 @@ namespace NorteZa.Carto
 
         System.Drawing.Color IPolylineStyle.GetLineSymbolColor(int nSymbol)
         {
-            if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+            if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
             {
                     // Black is the default, returned when the style is not active.
                     int result = System.Drawing.Color.Black.ToArgb();
@@ -128,7 +128,7 @@ namespace NorteZa.Carto
 
         void IPolylineStyle.SetLineSymbolColor(int nSymbol, System.Drawing.Color color)
         {
-            if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+            if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
             {                    
                 // Does nothing when the style cannot be activated.
                 VC.SetFeatureStyleLineStyleSymbolColor(nSymbol, color.ToArgb());                

@@ -154,8 +154,8 @@ namespace NorteZa.Carto
 					ClassClass dblayer=(ClassClass)FLayer._Class;
 					dblayer.map=this;
 					FLayer._Class=dblayer;
-					bool Sucess=VCToNetUpgrade.AddFeatureLayer(FLayer, false);
-					if (Sucess == false) { return; }
+					bool Success=VCToNetUpgrade.AddFeatureLayer(FLayer, false);
+					if (Success == false) { return; }
 					break;
 				case LayerType.RasterLayer:
 					RasterLayerClass RLayer = (RasterLayerClass)Layer;
@@ -180,8 +180,8 @@ namespace NorteZa.Carto
 
 			dblayer.map=this;
 			FLayer._Class=dblayer;
-			bool Sucess = VCToNetUpgrade.AddFeatureLayer(FLayer, isSpatialIndex);
-			if (Sucess == false) { return; }
+			bool Success = VCToNetUpgrade.AddFeatureLayer(FLayer, isSpatialIndex);
+			if (Success == false) { return; }
 			listLayer.Add(Layer);
 			this.LayerChanged(null, null);
 		}

@@ -18,7 +18,7 @@ namespace NorteZa.Carto
         protected internal StringBuilder _VCFieldsType;
         protected internal StringBuilder _VCFieldName;
         protected internal int[] _VCFieldLength;
-        protected internal int[] _VCFieldFieldDecimals;
+        protected internal int[] _VCFieldDecimals;
         #endregion
 
         #region "构造函数"
@@ -47,7 +47,7 @@ namespace NorteZa.Carto
             _VCFieldsType = new StringBuilder(255);
             _VCFieldName = new StringBuilder(255);
             _VCFieldLength = new int[CreateFields.Count];
-            _VCFieldFieldDecimals = new int[CreateFields.Count];
+            _VCFieldDecimals = new int[CreateFields.Count];
             for (int i = 0; i < CreateFields.Count; i++)
             {
                 _VCFieldsType.Append(GetVCFieldsType(CreateFields[i]));
@@ -58,7 +58,7 @@ namespace NorteZa.Carto
                 else
                     _VCFieldName.Append("," + GetVCFieldName(CreateFields[i]));
                 _VCFieldLength[i] = GetVCFieldLength(CreateFields[i]);
-                _VCFieldFieldDecimals[i] = GetVCFieldFieldDecimals(CreateFields[i]);
+                _VCFieldDecimals[i] = GetVCFieldDecimals(CreateFields[i]);
             }
         }
 
@@ -119,7 +119,7 @@ namespace NorteZa.Carto
             return FieldLength;
         }
 
-        protected internal int GetVCFieldFieldDecimals(MemoryFeatureClassField fd)
+        protected internal int GetVCFieldDecimals(MemoryFeatureClassField fd)
         {
             // Decimals come from the field only for Double and Float; Int and String use 0, others
             // stay -1.

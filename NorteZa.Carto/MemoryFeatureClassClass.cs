@@ -40,7 +40,7 @@ namespace NorteZa.Carto
 			_VCFieldsType=new StringBuilder (255);
 			_VCFieldName=new StringBuilder(255);
 			_VCFieldLength=new int[CreateFields.Count];
-			_VCFieldFieldDecimals=new int[CreateFields.Count];
+			_VCFieldDecimals=new int[CreateFields.Count];
 			for(int i=0;i<CreateFields.Count;i++)
 			{
 				_VCFieldsType.Append(GetVCFieldsType(CreateFields[i]));
@@ -53,14 +53,14 @@ namespace NorteZa.Carto
 					_VCFieldName.Append("," +GetVCFieldName(CreateFields[i]));
 				}
 				_VCFieldLength[i]=GetVCFieldLength(CreateFields[i]);
-				_VCFieldFieldDecimals[i]=GetVCFieldFieldDecimals(CreateFields[i]);
+				_VCFieldDecimals[i]=GetVCFieldDecimals(CreateFields[i]);
 			}
 		}
 		protected internal int _VCGeoType;
 		protected internal StringBuilder _VCFieldsType;
 		protected internal StringBuilder _VCFieldName;
 		protected internal int[] _VCFieldLength;
-		protected internal int[] _VCFieldFieldDecimals;
+		protected internal int[] _VCFieldDecimals;
 		protected internal int GetVCGeoType()
 		{
 			// Geometry types not listed here stay -1.
@@ -124,25 +124,25 @@ namespace NorteZa.Carto
 		}
 		
 
-		protected internal int GetVCFieldFieldDecimals(MemoryFeatureClassField fd)
+		protected internal int GetVCFieldDecimals(MemoryFeatureClassField fd)
 		{
-			int VCFieldFieldDecimals=-1;
+			int VCFieldDecimals=-1;
 			switch(fd.FieldType)
 			{
 				case MemoryFeatureClassFieldType .Double :
-					VCFieldFieldDecimals=fd.FieldDecimals;
+					VCFieldDecimals=fd.FieldDecimals;
 					break;
 				case MemoryFeatureClassFieldType .Float :
-					VCFieldFieldDecimals=fd.FieldDecimals;
+					VCFieldDecimals=fd.FieldDecimals;
 					break;
 				case MemoryFeatureClassFieldType .Int :
-					VCFieldFieldDecimals=0;
+					VCFieldDecimals=0;
 					break;
 				case MemoryFeatureClassFieldType .String :
-					VCFieldFieldDecimals=0;
+					VCFieldDecimals=0;
 					break;
 			}
-			return (VCFieldFieldDecimals);
+			return (VCFieldDecimals);
 		}
 		#endregion
 	}

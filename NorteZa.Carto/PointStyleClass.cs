@@ -24,7 +24,7 @@ namespace NorteZa.Carto
         {
             // False means the style could not be activated and nothing was set. Otherwise the
             // engine's result is returned.
-            if (!VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+            if (!VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
             {
                 return false;
             }

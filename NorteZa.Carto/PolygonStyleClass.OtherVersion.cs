@@ -38,7 +38,7 @@ namespace NorteZa.Carto
             {
                 // Each access first activates the style in the engine; if that fails, reads give 0
                 // or black and writes are dropped.
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     int iLineWidth = 0;
                     VC.GetFeatureStyleLineWidth(ref iLineWidth);
@@ -48,7 +48,7 @@ namespace NorteZa.Carto
             }
             set
             {
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     VC.SetFeatureStyleLineWidth(value);
                 }
@@ -59,7 +59,7 @@ namespace NorteZa.Carto
         {
             get
             {
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     // Black is only the start value; the engine overwrites it on success.
                     int color = Color.Black.ToArgb();
@@ -70,7 +70,7 @@ namespace NorteZa.Carto
             }
             set
             {
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     VC.SetFeatureStyleLineColor(value.ToArgb());
                 }
@@ -81,7 +81,7 @@ namespace NorteZa.Carto
         {
             get
             {
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     int color = Color.Black.ToArgb();
                     VC.GetFeatureStyleFillColor(ref color);
@@ -91,7 +91,7 @@ namespace NorteZa.Carto
             }
             set
             {
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     VC.SetFeatureStyleFillColor(value.ToArgb());
                 }

@@ -28,7 +28,7 @@ namespace NorteZa.Carto
             {
                 // If the style cannot be activated, getters return 0 or Black and setters change
                 // nothing.
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     int width = 0;
                     // Outline width and colour use the engine's plain line style calls, not the
@@ -40,7 +40,7 @@ namespace NorteZa.Carto
             }
             set
             {
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     VC.SetFeatureStyleLineWidth(value);
                 }
@@ -51,7 +51,7 @@ namespace NorteZa.Carto
         {
             get
             {
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     int color = Color.Black.ToArgb();
                     VC.GetFeatureStyleLineColor(ref color);
@@ -61,7 +61,7 @@ namespace NorteZa.Carto
             }
             set
             {
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     VC.SetFeatureStyleLineColor(value.ToArgb());
                 }
@@ -72,7 +72,7 @@ namespace NorteZa.Carto
         {
             get
             {
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     int color = Color.Black.ToArgb();
                     VC.GetFeatureStyleFillColor(ref color);
@@ -82,7 +82,7 @@ namespace NorteZa.Carto
             }
             set
             {
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     VC.SetFeatureStyleFillColor(value.ToArgb());
                 }

@@ -8,7 +8,7 @@ namespace NorteZa.Carto
 {
     /// <summary>
     /// Line style for one render, or for one group value of a group render. Every member first asks
-    /// ActiveteStyle to make that style current in the engine.
+    /// ActivateStyle to make that style current in the engine.
     /// </summary>
     public class PolylineStyleClass:IPolylineStyle
     {
@@ -26,7 +26,7 @@ namespace NorteZa.Carto
         bool IPolylineStyle.FromSystemStyle(int nId)
         {
             // When the style cannot be activated, nothing is changed and false is returned.
-            if (!VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+            if (!VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
             {
                 return false;
             }
@@ -39,7 +39,7 @@ namespace NorteZa.Carto
             {
                 // On activation failure, getters return 0 or Black and setters do nothing, so a
                 // failure looks like an empty style.
-                if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+                if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
                 {
                     int nCount = 0;
                     VC.GetFeatureStyleLineStyleSymbolCount(ref nCount);
@@ -55,7 +55,7 @@ namespace NorteZa.Carto
         /// </summary>
         int IPolylineStyle.GetLineSymbolWidth(int nSymbol)
         {
-            if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+            if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
             {
                 int nWidth = 0;
                 VC.GetFeatureStyleLineStyleSymbolWidth(nSymbol, ref nWidth);
@@ -66,7 +66,7 @@ namespace NorteZa.Carto
 
         void IPolylineStyle.SetLineSymbolWidth(int nSymbol, int nWidth)
         {
-            if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+            if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
             {
                 VC.SetFeatureStyleLineStyleSymbolWidth(nSymbol, nWidth);
             }
@@ -74,7 +74,7 @@ namespace NorteZa.Carto
 
         Color IPolylineStyle.GetLineSymbolColor(int nSymbol)
         {
-            if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+            if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
             {
                 int color = Color.Black.ToArgb();
                 VC.GetFeatureStyleLineStyleSymbolColor(nSymbol, ref color);
@@ -85,7 +85,7 @@ namespace NorteZa.Carto
 
         void IPolylineStyle.SetLineSymbolColor(int nSymbol, Color color)
         {
-            if (VCToNetUpgrade.ActiveteStyle(_Render, _GroupValue))
+            if (VCToNetUpgrade.ActivateStyle(_Render, _GroupValue))
             {
                 VC.SetFeatureStyleLineStyleSymbolColor(nSymbol, color.ToArgb());
             }

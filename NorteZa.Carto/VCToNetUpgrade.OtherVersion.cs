@@ -72,7 +72,7 @@ namespace NorteZa.Carto
 						case ClassType.MemoryFeatureClass:
 							MemoryFeatureClassClass m = (MemoryFeatureClassClass)lyr.Class;
 							m.GetCreateInfo();
-							v = VC.AddMemLayer(new StringBuilder(lyr.Name), new StringBuilder(lyr.Caption), m.CreateMaxRecs, m.GetVCGeoType(), m.CreateFields.Count, m._VCFieldsType, m._VCFieldLength, m._VCFieldFieldDecimals, m._VCFieldName, ref lReturn);
+							v = VC.AddMemLayer(new StringBuilder(lyr.Name), new StringBuilder(lyr.Caption), m.CreateMaxRecs, m.GetVCGeoType(), m.CreateFields.Count, m._VCFieldsType, m._VCFieldLength, m._VCFieldDecimals, m._VCFieldName, ref lReturn);
 							break;
 					}
 					if (v)
@@ -175,7 +175,7 @@ namespace NorteZa.Carto
 		/// the group default style when GroupValue is null. Returns false for any other render
 		/// type, or when the render's map or layer is not found in the engine.
 		/// </summary>
-		protected internal static bool ActiveteStyle(IFeatureLayerRender Render, StringBuilder GroupValue)
+		protected internal static bool ActivateStyle(IFeatureLayerRender Render, StringBuilder GroupValue)
 		{
 			if (!ActivateMap(Render.Layer.Map) || !ActivateLayer(Render.Layer))
 				return false;

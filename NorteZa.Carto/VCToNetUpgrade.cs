@@ -89,7 +89,7 @@ namespace NorteZa.Carto
                             // passed to AddMemLayer.
                             fcclass.GetCreateInfo();
 
-                            Status = VC.AddMemLayer(new StringBuilder(lyr.Name), new StringBuilder(lyr.Caption), fcclass.CreateMaxRecs, fcclass.GetVCGeoType(), fcclass.CreateFields.Count, fcclass._VCFieldsType, fcclass._VCFieldLength, fcclass._VCFieldFieldDecimals, fcclass._VCFieldName, ref Index);
+                            Status = VC.AddMemLayer(new StringBuilder(lyr.Name), new StringBuilder(lyr.Caption), fcclass.CreateMaxRecs, fcclass.GetVCGeoType(), fcclass.CreateFields.Count, fcclass._VCFieldsType, fcclass._VCFieldLength, fcclass._VCFieldDecimals, fcclass._VCFieldName, ref Index);
                             break;
                     }
 
@@ -219,7 +219,7 @@ namespace NorteZa.Carto
         /// when the render's map or layer is not found in the engine. RenderType queries the engine
         /// on each read.
         /// </summary>
-        protected internal static bool ActiveteStyle(IFeatureLayerRender Render, StringBuilder GroupValue)
+        protected internal static bool ActivateStyle(IFeatureLayerRender Render, StringBuilder GroupValue)
         {
             if (!ActivateMap(Render.Layer.Map) || !ActivateLayer(Render.Layer))
                 return false;
