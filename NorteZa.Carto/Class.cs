@@ -70,8 +70,7 @@ namespace NorteZa.Carto
 
         IFeature IFeatureClass.CreateFeature()
         {
-            IFeature fea = new FeatureClass(this);
-            return fea;
+            return new FeatureClass(this);
         }
 
         /// <summary>

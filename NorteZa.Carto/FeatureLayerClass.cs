@@ -46,8 +46,7 @@ namespace NorteZa.Carto
         {
             get 
             {
-                IFeatureClass FeatureClass = (IFeatureClass)this._Class;
-                return FeatureClass.GeometryType;
+                return ((IFeatureClass)this._Class).GeometryType;
             }
         }
 

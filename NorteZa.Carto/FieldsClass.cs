@@ -31,8 +31,7 @@ namespace NorteZa.Carto
             VC.GetFieldName(Index, FldName);
             int type = 0;
             VC.GetFieldType(Index, ref type);
-            IField fld = new FieldClass((FieldType)type, FldName.ToString());
-            return fld;
+            return new FieldClass((FieldType)type, FldName.ToString());
         }
 
         int IFields.FieldCount

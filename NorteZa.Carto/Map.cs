@@ -461,8 +461,7 @@ namespace NorteZa.Carto
 				}
 				else
 				{
-					IProjection newPro=new Projection_GaussClass(Handle);
-					return newPro;
+					return new Projection_GaussClass(Handle);
 				}
 			}
 			set

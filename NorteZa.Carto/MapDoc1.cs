@@ -35,11 +35,9 @@ namespace NorteZa.Carto
         /// <returns>是否成功</returns>
         public static bool Save(Map Map, string file)
         {
-            bool ok = false;
             // The save writes whichever map is active, so this map must be activated first.
             VCToNetUpgrade.ActivateMap(Map);
-            ok = VC.SaveKmd(new StringBuilder(file));
-            return ok;
+            return VC.SaveKmd(new StringBuilder(file));
         }
 
 
