@@ -127,7 +127,7 @@ namespace Collect
             {
                 if (_varPointId == -1)
                 {
-                    string strFileName = Commonality.GetAppth() + "\\File\\MaxId.txt";
+                    string strFileName = Commonality.GetAppPath() + "\\File\\MaxId.txt";
                     long varPointId = Commonality.GetMaxId(strFileName);
                     pFeatureLayer = (IFeatureLayer)mapControl.Map.GetLayer(_mLayerIndex);
                     pFeatureClass = (IFeatureClass)pFeatureLayer.Class;
@@ -146,8 +146,8 @@ namespace Collect
                     _mDataT.Rows.Add(_mDataR);
                     _mDataR = _mDataT.NewRow();
                     _mDataT.Rows.Add(_mDataR);
-                    DialogResult pDialogRest = Commonality.YesNo("保存成功，是否继续？", this.Text, MessageBoxButtons.YesNo);
-                    if (pDialogRest == DialogResult.Yes)
+                    DialogResult pDialogResult = Commonality.YesNo("保存成功，是否继续？", this.Text, MessageBoxButtons.YesNo);
+                    if (pDialogResult == DialogResult.Yes)
                     {
                         // Ready for the next line: default name, a new polyline tool, and the form
                         // hidden so the map can take taps.

@@ -119,10 +119,10 @@ namespace Collect
             if (_varPointId == -1)
             {
                 //获取数据ID
-                string apth = Commonality.GetAppth() + "\\File\\MaxId.txt";
+                string sMaxIdPath = Commonality.GetAppPath() + "\\File\\MaxId.txt";
                 // The new Id comes from MaxId.txt under the application folder, not from the
                 // layer.
-                Int64 pId = Commonality.GetMaxId(apth);
+                Int64 pId = Commonality.GetMaxId(sMaxIdPath);
 
                 IPoint pPoint = new PointClass();
                 pPoint.X = cx;

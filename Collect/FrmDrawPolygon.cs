@@ -279,7 +279,7 @@ namespace Collect
                 if (_varPointId == -1)
                 {
                     // The new id comes from MaxId.txt under the application folder.
-                    string sMaxIdPath = Commonality.GetAppth()+"\\File\\MaxId.txt";
+                    string sMaxIdPath = Commonality.GetAppPath()+"\\File\\MaxId.txt";
                     long _EventId;
                     _EventId = Commonality.GetMaxId(sMaxIdPath);          
 

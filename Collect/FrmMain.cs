@@ -25,9 +25,9 @@ namespace Collect
             InitializeComponent();
             // Keeps everything before the last backslash of the assembly location. The map
             // document is loaded from the Map folder below that path.
-            string path1 = System.Reflection.Assembly.GetExecutingAssembly().Location.Replace('/', '\\');
-            path1 = path1.Substring(0, path1.LastIndexOf("\\"));
-            this._AppPath = path1;
+            string appPath = System.Reflection.Assembly.GetExecutingAssembly().Location.Replace('/', '\\');
+            appPath = appPath.Substring(0, appPath.LastIndexOf("\\"));
+            this._AppPath = appPath;
         }
 
         [STAThread]
@@ -49,7 +49,7 @@ namespace Collect
         int _lastCs = 0; //上一记录数
         #endregion
 
-        #region WindowsGISLib接口
+        #region KMGisLib接口
         [DllImport("KMGisLib", EntryPoint = "KWG_TRANSFORM_PROJECTION")]
         public static extern bool KWG_TRANSFORM_PROJECTION(
           double geodetic_x,		/* i: 大地坐标横坐标， 单位弧度*/
@@ -117,9 +117,9 @@ namespace Collect
 
         private System.Windows.Forms.PictureBox picInfo;
         private MenuItem menuGlobView;
-        private MenuItem menuPreView;
+        private MenuItem menuPrevView;
         private MenuItem menuNextView;
-        private MenuItem menuMeaure;
+        private MenuItem menuMeasure;
         /// <summary>
         /// 必需的设计器变量。
         /// </summary>
@@ -287,22 +287,22 @@ namespace Collect
         }
 
         //前一视图
-        private void menuPreView_Click(object sender, System.EventArgs e)
+        private void menuPrevView_Click(object sender, System.EventArgs e)
         {
             if (!IsMap()) return;
             // A command runs once at once through OnClick; it never becomes the current tool.
-            NorteZa.MapControls.Tools.ICommand pComand = new CommandBeforeView();
-            pComand.OnCreate(mapControl);
-            pComand.OnClick();
+            NorteZa.MapControls.Tools.ICommand pCommand = new CommandBeforeView();
+            pCommand.OnCreate(mapControl);
+            pCommand.OnClick();
         }
 
         //后一视图
         private void menuNextView_Click(object sender, System.EventArgs e)
         {
             if (!IsMap()) return;
-            NorteZa.MapControls.Tools.ICommand pComand = new CommandAfterView();
-            pComand.OnCreate(mapControl);
-            pComand.OnClick();
+            NorteZa.MapControls.Tools.ICommand pCommand = new CommandAfterView();
+            pCommand.OnCreate(mapControl);
+            pCommand.OnClick();
         }
 
         //全图显示
@@ -314,7 +314,7 @@ namespace Collect
         }
 
         //测距
-        private void menuMeaure_Click(object sender, System.EventArgs e)
+        private void menuMeasure_Click(object sender, System.EventArgs e)
         {
             if (!IsMap()) return;
             NorteZa.MapControls.Tools.ITool ctxt = new ToolDistance();
@@ -391,8 +391,8 @@ namespace Collect
                 // back into a double from its string form. Column 1 goes to X and column 2 to Y.
                 pPoint.X = Convert.ToDouble(_mTrace.Rows[_varCs][1].ToString());
                 pPoint.Y = Convert.ToDouble(_mTrace.Rows[_varCs][2].ToString());
-                // The map is recentred on the point only when DiveIfIn returns false for it.
-                if (!Cls.Commonality.DiveIfIn(mapControl.Map, pPoint))
+                // The map is recentred on the point only when IsInMapExtent returns false for it.
+                if (!Cls.Commonality.IsInMapExtent(mapControl.Map, pPoint))
                 {
                     mapControl.Map.CenterAt = pPoint;
                 }
@@ -407,22 +407,21 @@ namespace Collect
                 if (Cls.Commonality.destHave == true)
                 {
                     
-                    // Calc has to run before CatAngle: it writes the projected metre values into
-                    // the oriX, oriY, desX and desY fields that CatAngle reads next.
+                    // Calc has to run before GetDirection: it writes the projected metre values into
+                    // the oriX, oriY, desX and desY fields that GetDirection reads next.
                     double length = Calc(pPoint);
                     // Calc returns metres, so 1534.6 becomes "1.53公里".
-                    string str1 = (length / 1000).ToString("f2") + "公里";
-                    string str3 = CatAngle(oriX, oriY, desX, desY);
-                    string str2 = "";
-                    str2 = "到:" + Cls.Commonality.destName + " " + str1 + " " + str3;
-                    pFeature.SetValue(0, str2);
+                    string distanceText = (length / 1000).ToString("f2") + "公里";
+                    string directionText = GetDirection(oriX, oriY, desX, desY);
+                    string label = "到:" + Cls.Commonality.destName + " " + distanceText + " " + directionText;
+                    pFeature.SetValue(0, label);
                 }
                 else
                 {
                     pFeature.SetValue(0, "我的位置");
                 }
                 pFeature.SetValue(1, "1");
-                pFeature.Shape = (NorteZa.Geometry.IGeometry)pPoint;
+                pFeature.Shape = pPoint;
                 pFeature.Save();
                 mapControl.MapRefresh();
             }
@@ -675,7 +674,7 @@ namespace Collect
         /// <summary>
         /// Projects both the destination and the given point with system 3 and projection 1 (WGS84
         /// and Gauss per the declaration above). It returns their straight-line distance in the
-        /// projected plane. As a side effect it overwrites the four fields that CatAngle uses.
+        /// projected plane. As a side effect it overwrites the four fields that GetDirection uses.
         /// </summary>
         private double Calc(NorteZa.Geometry.IPoint pPoint)
         {
@@ -685,8 +684,7 @@ namespace Collect
 
             KWG_TRANSFORM_PROJECTION(pPoint.X * Math.PI / 180, pPoint.Y * Math.PI / 180, 3, 1, ref oriX, ref oriY);
 
-            double length = Math.Sqrt(Math.Pow(desY - oriY, 2.0) + Math.Pow(desX - oriX, 2.0));
-            return length;
+            return Math.Sqrt(Math.Pow(desY - oriY, 2.0) + Math.Pow(desX - oriX, 2.0));
         }
 
         /// <summary>
@@ -695,46 +693,46 @@ namespace Collect
         /// south of it. Each quadrant is then reported from the nearer east or west axis: 120 gives
         /// "西北：60.00度" and -135 gives "西南：45.00度".
         /// </summary>
-        private string CatAngle(double centerX, double centerY, double destinX, double destinY)
+        private string GetDirection(double centerX, double centerY, double destinX, double destinY)
         {
-            double str = 0;
-            string point = "";
-            double YpointX = centerX + 1000;
+            double angle = 0;
+            string direction = "";
+            double eastX = centerX + 1000;
             // The bool result is not checked. If the call leaves the angle untouched, it stays 0
             // and reads as 正东方.
-            KWG_MATH_TWO_SEGMENT_ANGLE(centerX, centerY, YpointX, centerY, destinX, destinY, ref str);
+            KWG_MATH_TWO_SEGMENT_ANGLE(centerX, centerY, eastX, centerY, destinX, destinY, ref angle);
 
-            if (str > 0 && str < 90)
+            if (angle > 0 && angle < 90)
             {
-                point = "东北：" + str.ToString("f2") + "度";
+                direction = "东北：" + angle.ToString("f2") + "度";
             }
-            // After 180 - str the value lies strictly between 0 and 90, so none of the exact-axis
+            // After 180 - angle the value lies strictly between 0 and 90, so none of the exact-axis
             // checks below can overwrite this label.
-            if (str > 90 && str < 180)
+            if (angle > 90 && angle < 180)
             {
-                str = 180 - str;
-                point = "西北：" + str.ToString("f2") + "度";
+                angle = 180 - angle;
+                direction = "西北：" + angle.ToString("f2") + "度";
             }
-            if (str < 0 && str > -90)
+            if (angle < 0 && angle > -90)
             {
-                point = "东南：" + (-1 * str).ToString("f2") + "度";
+                direction = "东南：" + (-1 * angle).ToString("f2") + "度";
             }
-            if (str > -180 && str < -90)
+            if (angle > -180 && angle < -90)
             {
-                str = 180 + str;
-                point = "西南：" + str.ToString("f2") + "度";
+                angle = 180 + angle;
+                direction = "西南：" + angle.ToString("f2") + "度";
             }
             // Exactly 0, 90, ±180 and -90 fail every strict range test above and are only labelled
             // here.
-            if (str == 0)
-                point = "正东方";
-            if (str == 90)
-                point = "正北方";
-            if (str == 180 || str == -180)
-                point = "正西方";
-            if (str == -90)
-                point = "正南方";
-            return point;
+            if (angle == 0)
+                direction = "正东方";
+            if (angle == 90)
+                direction = "正北方";
+            if (angle == 180 || angle == -180)
+                direction = "正西方";
+            if (angle == -90)
+                direction = "正南方";
+            return direction;
         }
 
         #region Windows 窗体设计器生成的代码
@@ -764,9 +762,9 @@ namespace Collect
             this.menuItem4 = new System.Windows.Forms.MenuItem();
             this.menuQuery = new System.Windows.Forms.MenuItem();
             this.menuGlobView = new System.Windows.Forms.MenuItem();
-            this.menuPreView = new System.Windows.Forms.MenuItem();
+            this.menuPrevView = new System.Windows.Forms.MenuItem();
             this.menuNextView = new System.Windows.Forms.MenuItem();
-            this.menuMeaure = new System.Windows.Forms.MenuItem();
+            this.menuMeasure = new System.Windows.Forms.MenuItem();
             this.menuItem2 = new System.Windows.Forms.MenuItem();
             this.menuDraw = new System.Windows.Forms.MenuItem();
             this.menuDrawPoint = new System.Windows.Forms.MenuItem();
@@ -807,9 +805,9 @@ namespace Collect
             this.menuBase.MenuItems.Add(this.menuItem4);
             this.menuBase.MenuItems.Add(this.menuQuery);
             this.menuBase.MenuItems.Add(this.menuGlobView);
-            this.menuBase.MenuItems.Add(this.menuPreView);
+            this.menuBase.MenuItems.Add(this.menuPrevView);
             this.menuBase.MenuItems.Add(this.menuNextView);
-            this.menuBase.MenuItems.Add(this.menuMeaure);
+            this.menuBase.MenuItems.Add(this.menuMeasure);
             this.menuBase.Text = "工 具";
             // 
             // menuOpenDoc
@@ -836,20 +834,20 @@ namespace Collect
             this.menuGlobView.Text = "全图";
             this.menuGlobView.Click += new System.EventHandler(this.menuGlobView_Click);
             // 
-            // menuPreView
+            // menuPrevView
             // 
-            this.menuPreView.Text = "前一视图";
-            this.menuPreView.Click += new System.EventHandler(this.menuPreView_Click);
+            this.menuPrevView.Text = "前一视图";
+            this.menuPrevView.Click += new System.EventHandler(this.menuPrevView_Click);
             // 
             // menuNextView
             // 
             this.menuNextView.Text = "后一视图";
             this.menuNextView.Click += new System.EventHandler(this.menuNextView_Click);
             // 
-            // menuMeaure
+            // menuMeasure
             // 
-            this.menuMeaure.Text = "测距";
-            this.menuMeaure.Click += new System.EventHandler(this.menuMeaure_Click);
+            this.menuMeasure.Text = "测距";
+            this.menuMeasure.Click += new System.EventHandler(this.menuMeasure_Click);
             // 
             // menuItem2
             // 

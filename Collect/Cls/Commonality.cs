@@ -102,11 +102,11 @@ namespace Collect.Cls
         {
             IFeatureLayer mLayer = (IFeatureLayer)mapControl.Map.GetLayer(varIndex);
             IFeatureClass mFeatureclass = (IFeatureClass)mLayer.Class;
-            IQueryFilter mQureyf = new QueryFilterClass();
+            IQueryFilter mQueryFilter = new QueryFilterClass();
             // The condition is placed into the where clause verbatim; the caller walks and owns
             // the returned cursor.
-            mQureyf.WhereClause = new StringBuilder(condition);
-            IFeatureCursor ifCursor = mFeatureclass.Search(mQureyf);
+            mQueryFilter.WhereClause = new StringBuilder(condition);
+            IFeatureCursor ifCursor = mFeatureclass.Search(mQueryFilter);
             return ifCursor;
         }
 
@@ -121,14 +121,14 @@ namespace Collect.Cls
         /// 获取应用程序所在路径
         /// </summary>
         /// <returns></returns>
-        public static string GetAppth()
+        public static string GetAppPath()
         {
-            string appth = System.Reflection.Assembly.GetExecutingAssembly().Location.Replace('/', '\\');
+            string appPath = System.Reflection.Assembly.GetExecutingAssembly().Location.Replace('/', '\\');
             // Drops everything after the last backslash, so "\Program Files\Collect\Collect.exe"
             // becomes "\Program Files\Collect" with no trailing separator. A string with no
             // backslash makes Substring throw.
-            appth = appth.Substring(0, appth.LastIndexOf("\\"));
-            return appth;
+            appPath = appPath.Substring(0, appPath.LastIndexOf("\\"));
+            return appPath;
         }
 
         /// <summary>
@@ -397,16 +397,16 @@ namespace Collect.Cls
         /// <param name="map"></param>
         /// <param name="pPoint"></param>
         /// <returns></returns>
-        public static bool DiveIfIn(Map map, IPoint pPoint)
+        public static bool IsInMapExtent(Map map, IPoint pPoint)
         {
-            bool xorNot = false;
+            bool inside = false;
             // Bounds are inclusive, so a point lying exactly on the map envelope's edge counts as
             // inside.
             if (pPoint.X >= map.Envelope.MinX && pPoint.X <= map.Envelope.MaxX && pPoint.Y >= map.Envelope.MinY && pPoint.Y <= map.Envelope.MaxY)
             {
-                xorNot = true;
+                inside = true;
             }
-            return xorNot;
+            return inside;
         }
         /// <summary>
         /// 获取图层字段数据

@@ -19,7 +19,7 @@ namespace Collect.Cls
     {
         internal Panel _panel;
         internal Button _btnOk;
-        internal Button _btnCanel;
+        internal Button _btnCancel;
         internal TextBox _txtTitle;
         internal MapControl mapControl;
         private Point _startT = Point.Empty;
@@ -29,14 +29,14 @@ namespace Collect.Cls
         {
             _tempFrm = mfrm;
             mapControl = map;
-            CreatControl();
+            CreateControl();
         }
-        private void CreatControl()
+        private void CreateControl()
         {
 
             //设置panel
             _panel = new Panel();
-            _btnCanel = new Button();
+            _btnCancel = new Button();
             _btnOk = new Button();
             _txtTitle = new TextBox();
             _panel.Width = 235;
@@ -52,15 +52,15 @@ namespace Collect.Cls
             _txtTitle.Height = 20;
             _panel.Controls.Add(_txtTitle);
 
-            _btnCanel.Text = "关闭";
-            _btnCanel.Location = new Point(193, 3);
-            _btnCanel.Width = 36;
-            _btnCanel.Height = 20;
-            _btnCanel.Click += BtnCanelClick;
-            _panel.Controls.Add(_btnCanel);
+            _btnCancel.Text = "关闭";
+            _btnCancel.Location = new Point(193, 3);
+            _btnCancel.Width = 36;
+            _btnCancel.Height = 20;
+            _btnCancel.Click += BtnCancelClick;
+            _panel.Controls.Add(_btnCancel);
         }
         
-        protected virtual void BtnCanelClick(object sender, EventArgs e)
+        protected virtual void BtnCancelClick(object sender, EventArgs e)
         {
             _panel.Visible = false;
         }

@@ -20,7 +20,7 @@ namespace Collect.Tool
 		internal Panel _panel;
 		internal Button _btnClear;
 		internal Button _btnOk;
-		internal Button _btnCanel;
+		internal Button _btnCancel;
 		internal Form _frm;
 		internal MapControl mapControl;
 		IPoint pPoint;
@@ -33,13 +33,13 @@ namespace Collect.Tool
 			_frm = mfrmMain;
 			_tempFrm = mfrm;
 			mapControl = mapCtrl;
-			CreatControl();
+			CreateControl();
 		}
 
-		private void CreatControl()
+		private void CreateControl()
 		{
 			this._panel = new Panel();
-			this._btnCanel = new Button();
+			this._btnCancel = new Button();
 			this._btnClear = new Button();
 			this._btnOk = new Button();
 
@@ -65,12 +65,12 @@ namespace Collect.Tool
 			this._btnOk.Click += new EventHandler(this.BtnOkClick);
 			this._panel.Controls.Add(this._btnOk);
 
-			this._btnCanel.Text = "取消";
-			this._btnCanel.Location = new System.Drawing.Point(190, 3);
-			this._btnCanel.Width = 47;
-			this._btnCanel.Height = 20;
-			this._btnCanel.Click += new EventHandler(this.BtnCanelClick);
-			this._panel.Controls.Add(this._btnCanel);			
+			this._btnCancel.Text = "取消";
+			this._btnCancel.Location = new System.Drawing.Point(190, 3);
+			this._btnCancel.Width = 47;
+			this._btnCancel.Height = 20;
+			this._btnCancel.Click += new EventHandler(this.BtnCancelClick);
+			this._panel.Controls.Add(this._btnCancel);			
 		}
 
 		protected virtual void BtnClearClick(object sender, EventArgs e)
@@ -93,7 +93,7 @@ namespace Collect.Tool
 			_tempFrm.Show();
 		}
 
-		protected virtual void BtnCanelClick(object sender, EventArgs e)
+		protected virtual void BtnCancelClick(object sender, EventArgs e)
 		{
 			// Null tells the form that no polygon was confirmed.
 			_tempFrm.pPolygon = null;

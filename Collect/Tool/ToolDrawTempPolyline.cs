@@ -18,7 +18,7 @@ namespace Collect.Tool
         internal Panel _panel;
         internal Button _btnClear;
         internal Button _btnOk;
-        internal Button _btnCanel;
+        internal Button _btnCancel;
         internal Form _frm;
         internal MapControl mapControl;
         private Point point = Point.Empty;
@@ -33,12 +33,12 @@ namespace Collect.Tool
             _tempFrm = mfrm;
             mapControl = mapCtrl;
             
-            CreatControl();
+            CreateControl();
         }
-        private void CreatControl()
+        private void CreateControl()
         {
             _panel = new Panel();
-            _btnCanel = new Button();
+            _btnCancel = new Button();
             _btnClear = new Button();
             _btnOk = new Button();
             _panel.Width = 240;
@@ -63,12 +63,12 @@ namespace Collect.Tool
             _btnOk.Click += BtnOkClick;
             _panel.Controls.Add(_btnOk);
 
-            _btnCanel.Text = "取消";
-            _btnCanel.Location = new Point(190, 3);
-            _btnCanel.Width = 47;
-            _btnCanel.Height = 20;
-            _btnCanel.Click += BtnCanelClick;
-            _panel.Controls.Add(_btnCanel);
+            _btnCancel.Text = "取消";
+            _btnCancel.Location = new Point(190, 3);
+            _btnCancel.Width = 47;
+            _btnCancel.Height = 20;
+            _btnCancel.Click += BtnCancelClick;
+            _panel.Controls.Add(_btnCancel);
         }
         protected virtual void BtnClearClick(object sender, EventArgs e)
         {
@@ -88,7 +88,7 @@ namespace Collect.Tool
             point = Point.Empty;
             _tempFrm.Show();
         }
-        protected virtual void BtnCanelClick(object sender, EventArgs e)
+        protected virtual void BtnCancelClick(object sender, EventArgs e)
         {
             // null tells FrmDrawLine that no line was drawn.
             _tempFrm.pPointCollection = null;
