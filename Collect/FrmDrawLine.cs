@@ -74,13 +74,9 @@ namespace Collect
                 pFeature = pFeatureCursor.Next();
                 if (pFeature != null)
                 {
-                    IEnvelope pEnvelopeTemp = new EnvelopeClass();
                     List<IFeature> vntList = new List<IFeature>();
                     vntList.Add(pFeature);
-                    // The envelope comes from GetGeoLineCoor, which replaces the empty one made
-                    // above.
-                    pEnvelopeTemp = Commonality.GetGeoLineCoor(vntList);
-                    mapControl.Map.Envelope = pEnvelopeTemp;
+                    mapControl.Map.Envelope = Commonality.GetGeoLineCoor(vntList);
                     mapControl.MapRefresh();
                     mapControl.Flash(pFeature.Shape, Color.Blue, 5, 500);
                 }
@@ -132,7 +128,7 @@ namespace Collect
                     pFeatureLayer = (IFeatureLayer)mapControl.Map.GetLayer(_mLayerIndex);
                     pFeatureClass = (IFeatureClass)pFeatureLayer.Class;
                     IFeature pFeatureTemp = pFeatureClass.CreateFeature();
-                    pFeatureTemp.Shape = pPointCollection as IGeometry;
+                    pFeatureTemp.Shape = pPointCollection;
                     // Field 0 is the Id and field 1 the name, matching the grid columns.
                     pFeatureTemp.SetValue(0, varPointId);
                     pFeatureTemp.SetValue(1, this.txtName.Text);
@@ -179,7 +175,7 @@ namespace Collect
                         MessageBox.Show("地图上没有该数据图元！", this.Text);
                         return;
                     }
-                    pFeature.Shape = pPointCollection as IGeometry;
+                    pFeature.Shape = pPointCollection;
                     pFeature.SetValue(1, this.txtName.Text);
                     pFeature.Save();
                     // The bound of Count - 2 skips the trailing blank row.
@@ -219,11 +215,9 @@ namespace Collect
 
                 if (r == DialogResult.Yes)
                 {
-                    IEnvelope pEnvelopeTemp = new EnvelopeClass();
                     List<IFeature> vntList = new List<IFeature>();
                     vntList.Add(pFeature);
-                    pEnvelopeTemp = Commonality.GetGeoLineCoor(vntList);
-                    mapControl.Map.Envelope = pEnvelopeTemp;
+                    mapControl.Map.Envelope = Commonality.GetGeoLineCoor(vntList);
                     mapControl.MapRefresh();
                     mapControl.Flash(pFeature.Shape, Color.Blue, 5, 500);
                 }

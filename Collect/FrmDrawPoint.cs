@@ -228,8 +228,7 @@ namespace Collect
                 DialogResult pRes = Commonality.YesNo("该数据已定位过，是否寻址？", this.Text, MessageBoxButtons.YesNo);
                 if (pRes == DialogResult.Yes)
                 {
-                    Map pMap=mapControl.Map;
-                    pMap.CenterAt = (IPoint)pFeature.Shape;
+                    mapControl.Map.CenterAt = (IPoint)pFeature.Shape;
                     mapControl.MapRefresh();
                     mapControl.Flash((pFeature.Shape), Color.Blue, 5, 500);
                 }

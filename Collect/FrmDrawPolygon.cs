@@ -217,11 +217,9 @@ namespace Collect
                 pFeature = pFeatureCursor.Next();
                 if (pFeature != null)
                 {
-                    IEnvelope pEnvelope = new EnvelopeClass();
                     List<IFeature> pFeaList = new List<IFeature>();
                     pFeaList.Add(pFeature);
-                    pEnvelope = Commonality.GetGeoPolygonCoor(pFeaList);
-                    mapControl.Map.Envelope = pEnvelope;
+                    mapControl.Map.Envelope = Commonality.GetGeoPolygonCoor(pFeaList);
                     mapControl.MapRefresh();
                     mapControl.Flash(pFeature.Shape, System.Drawing.Color.Blue, 5, 500);
                 }
@@ -379,11 +377,9 @@ namespace Collect
                 DialogResult YesOrNo = Commonality.YesNo("该数据已定位过，是否寻址？", this.Text, MessageBoxButtons.YesNo);
                 if (YesOrNo == DialogResult.Yes)
                 {
-                    IEnvelope pEnvelope = new EnvelopeClass();
                     List<IFeature> pFeaList = new List<IFeature>();
                     pFeaList.Add(pFeature);
-                    pEnvelope = Commonality.GetGeoPolygonCoor(pFeaList);
-                    mapControl.Map.Envelope = pEnvelope;
+                    mapControl.Map.Envelope = Commonality.GetGeoPolygonCoor(pFeaList);
                     mapControl.MapRefresh();
                     mapControl.Flash(pFeature.Shape, System.Drawing.Color.Blue, 5, 500);
                 }

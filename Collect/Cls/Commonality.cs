@@ -106,16 +106,13 @@ namespace Collect.Cls
             // The condition is placed into the where clause verbatim; the caller walks and owns
             // the returned cursor.
             mQueryFilter.WhereClause = new StringBuilder(condition);
-            IFeatureCursor ifCursor = mFeatureclass.Search(mQueryFilter);
-            return ifCursor;
+            return mFeatureclass.Search(mQueryFilter);
         }
 
         public static DialogResult YesNo(string mess, string caption, MessageBoxButtons btn)
         {
-            DialogResult result;
             // The first button is the default, so Enter picks Yes in a YesNo box.
-            result = MessageBox.Show(mess, caption, btn, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
-            return result;
+            return MessageBox.Show(mess, caption, btn, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
         }
         /// <summary>
         /// 获取应用程序所在路径
@@ -137,12 +134,10 @@ namespace Collect.Cls
         /// </summary>
         public static long GetMaxId(string varPathName)
         {
-            string strfilepath;
             long outid = 0;
-            strfilepath = varPathName;
-            if (File.Exists(strfilepath))
+            if (File.Exists(varPathName))
             {
-                FileStream myFs = new FileStream(strfilepath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
+                FileStream myFs = new FileStream(varPathName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
                 StreamReader myR = new StreamReader(myFs, System.Text.Encoding.Default);
                 string mytemp;
                 if ((mytemp = myR.ReadLine()) != null)
@@ -150,18 +145,18 @@ namespace Collect.Cls
 
                     // Text that is not a whole number makes Convert.ToInt64 throw FormatException.
                     // An empty file leaves outid at 0, and 0 is written.
-                    outid = Convert.ToInt64(mytemp.ToString()) + 1;
+                    outid = Convert.ToInt64(mytemp) + 1;
                 }
                 myR.Close();
 
-                StreamWriter sw = new StreamWriter(strfilepath, false, System.Text.Encoding.Default);
+                StreamWriter sw = new StreamWriter(varPathName, false, System.Text.Encoding.Default);
                 sw.Write(outid);
                 sw.Close();
             }
             else
             {
                 // With no file, 0 is returned and 10 is written, so the next call returns 11.
-                StreamWriter sw = new StreamWriter(strfilepath, false, System.Text.Encoding.Default);
+                StreamWriter sw = new StreamWriter(varPathName, false, System.Text.Encoding.Default);
                 sw.Write(10);
                 sw.Close();
             }
@@ -192,17 +187,17 @@ namespace Collect.Cls
                         // MaxY 5.
                         if ((i == 0) && (j == 0))
                         {
-                            minx = ((IPoint)pPointCol.GetPoint(i)).X;
-                            maxx = ((IPoint)pPointCol.GetPoint(i)).X;
-                            miny = ((IPoint)pPointCol.GetPoint(i)).Y;
-                            maxy = ((IPoint)pPointCol.GetPoint(i)).Y;
+                            minx = pPointCol.GetPoint(i).X;
+                            maxx = pPointCol.GetPoint(i).X;
+                            miny = pPointCol.GetPoint(i).Y;
+                            maxy = pPointCol.GetPoint(i).Y;
                         }
                         else
                         {
-                            minx = Math.Min(minx, ((IPoint)pPointCol.GetPoint(i)).X);
-                            miny = Math.Min(miny, ((IPoint)pPointCol.GetPoint(i)).Y);
-                            maxx = Math.Max(maxx, ((IPoint)pPointCol.GetPoint(i)).X);
-                            maxy = Math.Max(maxy, ((IPoint)pPointCol.GetPoint(i)).Y);
+                            minx = Math.Min(minx, pPointCol.GetPoint(i).X);
+                            miny = Math.Min(miny, pPointCol.GetPoint(i).Y);
+                            maxx = Math.Max(maxx, pPointCol.GetPoint(i).X);
+                            maxy = Math.Max(maxy, pPointCol.GetPoint(i).Y);
                         }
                     }
                 }

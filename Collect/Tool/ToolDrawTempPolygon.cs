@@ -113,7 +113,7 @@ namespace Collect.Tool
 				// point keeps screen pixels for drawing the preview line, while the polygon stores
 				// map coordinates.
 				pPoint = this.Map.PointToMapPoint(e.X, e.Y);
-				((IPointCollection)pPolygon).AddPoint(pPoint);
+				pPolygon.AddPoint(pPoint);
 			}
 			else
 			{
@@ -124,7 +124,7 @@ namespace Collect.Tool
 				point.X = e.X;
 				point.Y = e.Y;
 				pPoint = this.Map.PointToMapPoint(e.X, e.Y);
-				((IPointCollection)pPolygon).AddPoint(pPoint);
+				pPolygon.AddPoint(pPoint);
 			}
 		}
 
